@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// This is an empty component; it adds no behavior of its own.
+/// </summary>
+public class T4MPlantObjSC : MonoBehaviour {
+}
