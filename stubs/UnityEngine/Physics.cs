@@ -1,0 +1,190 @@
+// Plain stand-in of Unity's engine API (UnityEngine): Rigidbody, colliders, LayerMask, Collision, ContactPoint, RaycastHit, Physics.
+using System;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+
+	[Flags]
+	public enum RigidbodyConstraints
+	{
+		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
+		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
+		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+	}
+
+	// Layer names as the project's settings would give them: Unity's built-in ones and "NGUI" as user layer 8.
+	public struct LayerMask
+	{
+		static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "NGUI" };
+		public int value;
+		public static implicit operator int(LayerMask mask) { return mask.value; }
+		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
+		public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(s_names, layerName); }
+		public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Length ? s_names[layer] : ""; }
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public Vector3 angularVelocity;
+		public float mass = 1f;
+		public float drag;
+		public float angularDrag = 0.05f;
+		public float maxAngularVelocity = 7f;
+		public bool useGravity = true;
+		public bool isKinematic;
+		public RigidbodyConstraints constraints;
+		public Vector3 centerOfMass;
+		internal Vector3 m_force, m_torque;
+
+		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+		public void MovePosition(Vector3 position) { this.position = position; }
+		public void MoveRotation(Quaternion rotation) { this.rotation = rotation; }
+
+		// Every mode is a per-second rate applied over the next fixed step (Δv = f·Δt); Force and Impulse divide by mass.
+		float Scale(ForceMode mode) { return mode == ForceMode.Force || mode == ForceMode.Impulse ? 1f / mass : 1f; }
+		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { m_force += force * Scale(mode); }
+		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
+		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { m_torque += torque * Scale(mode); }
+		public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { AddTorque(transform.TransformDirection(torque), mode); }
+
+		internal void Integrate(float dt)
+		{
+			Vector3 force = m_force, torque = m_torque;
+			m_force = m_torque = Vector3.zero;
+			if (isKinematic) return;
+			velocity += (force + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
+			velocity *= Mathf.Clamp01(1f - drag * dt);
+			angularVelocity += torque * dt;
+			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
+			if (angularVelocity.magnitude > maxAngularVelocity)
+				angularVelocity = angularVelocity.normalized * maxAngularVelocity;
+			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0f;
+			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0f;
+			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0f;
+			if ((constraints & RigidbodyConstraints.FreezeRotation) != 0)
+			{
+				Vector3 local = transform.InverseTransformDirection(angularVelocity);
+				if ((constraints & RigidbodyConstraints.FreezeRotationX) != 0) local.x = 0f;
+				if ((constraints & RigidbodyConstraints.FreezeRotationY) != 0) local.y = 0f;
+				if ((constraints & RigidbodyConstraints.FreezeRotationZ) != 0) local.z = 0f;
+				angularVelocity = transform.TransformDirection(local);
+			}
+			transform.position += velocity * dt;
+			float w = angularVelocity.magnitude;
+			if (w > 0f)
+				transform.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, angularVelocity / w) * transform.rotation;
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+
+		public Rigidbody attachedRigidbody
+		{
+			get
+			{
+				for (Transform t = transform; t != null; t = t.parent)
+				{
+					Rigidbody r = t.GetComponent<Rigidbody>();
+					if (r != null) return r;
+				}
+				return null;
+			}
+		}
+
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
+		// World bounds of a local box: the box's eight corners carried through the transform.
+		internal Bounds WorldBox(Vector3 center, Vector3 size)
+		{
+			Vector3 min = Vector3.one * float.MaxValue, max = Vector3.one * float.MinValue;
+			for (int i = 0; i < 8; i++)
+			{
+				Vector3 c = center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
+				Vector3 p = transform.TransformPoint(c);
+				min = Vector3.Min(min, p);
+				max = Vector3.Max(max, p);
+			}
+			return new Bounds((min + max) * 0.5f, max - min);
+		}
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+		public override Bounds bounds { get { return WorldBox(center, size); } }
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+		public override Bounds bounds { get { return WorldBox(center, Vector3.one * radius * 2f); } }
+	}
+
+	public class WheelCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+		public float suspensionDistance = 0.1f;
+		public float motorTorque;
+		public float brakeTorque;
+		public float steerAngle;
+		public bool isGrounded { get; internal set; }
+		public override Bounds bounds { get { return WorldBox(center - Vector3.up * suspensionDistance * 0.5f, new Vector3(radius * 2f, radius * 2f + suspensionDistance, radius * 2f)); } }
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 point;
+		public Vector3 normal;
+		public Collider thisCollider;
+		public Collider otherCollider;
+	}
+
+	public class Collision
+	{
+		public Collider collider;
+		public Rigidbody rigidbody;
+		public Vector3 relativeVelocity;
+		public ContactPoint[] contacts = new ContactPoint[0];
+		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point;
+		public Vector3 normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
+		// Colliders are not cast against yet.
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1)
+		{
+			hitInfo = new RaycastHit();
+			return false;
+		}
+
+		internal static void Simulate(float dt)
+		{
+			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody)))
+				((Rigidbody)o).Integrate(dt);
+		}
+
+		internal static void Reset() { gravity = new Vector3(0f, -9.81f, 0f); }
+	}
+}
