@@ -499,7 +499,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void PlaneDidCloseWithButtonCallback(PlaneButton button)
 	{
-		if(button == PlaneButton.ShopCancel)
+		if(button == PlaneButton.Close)
 		{
 			Debug.Log(">>>close shop");
 			
@@ -541,6 +541,11 @@ public class GameManager : MonoBehaviour {
 			Debug.Log(">>>go to next level");
 			PlaneSceneInit.PlaneScenePop(PlaneDidCloseWithButtonCallback, true);
 		}
+		else if(button == ResultButton.Restart)
+		{
+			Debug.Log(">>>reset game");
+			SHUtility.LoadScene("Scene" + SHDataShare.Instance.stageIndex);
+		}
 		else if(button == ResultButton.Stage)
 		{
 			Debug.Log(">>>select stage");
@@ -570,7 +575,7 @@ public class GameManager : MonoBehaviour {
 			Time.timeScale = 1;
 			SHUtility.LoadScene("Lobby");
 		}
-		else if(button == PauseButton.Retry)
+		else if(button == PauseButton.Restart)
 		{
 			Debug.Log(">>>reset game");
 			Time.timeScale = 1;

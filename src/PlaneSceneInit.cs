@@ -8,6 +8,7 @@ public class PlaneSceneInit : MonoBehaviour {
     public PlaneDidCloseWithButton planeCloseCallback;
     public PlaneButtonClose closeButton;
     public PlaneButtonDrive driveButton;
+    public PlaneButtonRestore restoreButton;
     public UISprite DriveButtonS;
     bool InGame = false;
     public SHADControl adControl;
@@ -23,6 +24,7 @@ public class PlaneSceneInit : MonoBehaviour {
 	void Start () {
         closeButton.planeSceneEvent += new PlaneDidCloseWithButton(PlaneDidCloseWithButtonCallback);
         driveButton.planeSceneEvent += new PlaneDidCloseWithButton(PlaneDidCloseWithButtonCallback);
+        restoreButton.planeSceneEvent += new PlaneDidCloseWithButton(PlaneDidCloseWithButtonCallback);
 
         // InGame is set by PlaneScenePop before Start runs, so the drive button is hidden for
         // in-game use.
@@ -37,6 +39,7 @@ public class PlaneSceneInit : MonoBehaviour {
     void OnDestroy() {
         closeButton.planeSceneEvent -= new PlaneDidCloseWithButton(PlaneDidCloseWithButtonCallback);
         driveButton.planeSceneEvent -= new PlaneDidCloseWithButton(PlaneDidCloseWithButtonCallback);
+        restoreButton.planeSceneEvent -= new PlaneDidCloseWithButton(PlaneDidCloseWithButtonCallback);
     }
 
     void PlaneDidCloseWithButtonCallback(PlaneButton button) {

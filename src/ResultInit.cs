@@ -8,6 +8,9 @@ public class ResultInit : MonoBehaviour {
 
     public ResultDidCloseWithButton resultCallBack;
     public ResultButtonNext nextButton;
+    public ResultButtonHome homeButton;
+    public ResultButtonStage stageButton;
+    public ResultButtonRestart restartButton;
 
     ResultType resultType;
     bool IsWin;
@@ -42,8 +45,10 @@ public class ResultInit : MonoBehaviour {
         this.GoldStar2Sprite.enabled = false;
         this.GoldStar3Sprite.enabled = false;
 
-        // Only Next is wired here; other buttons need their own handlers.
         nextButton.resultEvent += new ResultDidCloseWithButton(ResultDidCloseWithButtonCallBack);
+        homeButton.resultEvent += new ResultDidCloseWithButton(ResultDidCloseWithButtonCallBack);
+        stageButton.resultEvent += new ResultDidCloseWithButton(ResultDidCloseWithButtonCallBack);
+        restartButton.resultEvent += new ResultDidCloseWithButton(ResultDidCloseWithButtonCallBack);
 
         Debug.Log("IsWin = "+ IsWin);
         Debug.Log("StarNum = " + StarNum);
@@ -158,6 +163,9 @@ public class ResultInit : MonoBehaviour {
     }
     void OnDestroy() {
         nextButton.resultEvent -= new ResultDidCloseWithButton(ResultDidCloseWithButtonCallBack);
+        homeButton.resultEvent -= new ResultDidCloseWithButton(ResultDidCloseWithButtonCallBack);
+        stageButton.resultEvent -= new ResultDidCloseWithButton(ResultDidCloseWithButtonCallBack);
+        restartButton.resultEvent -= new ResultDidCloseWithButton(ResultDidCloseWithButtonCallBack);
     }
 
     private void ResultDidCloseWithButtonCallBack(ResultButton button) {

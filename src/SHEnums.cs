@@ -39,31 +39,25 @@ public enum RetryButton
 	Next
 }
 
-// Close is raised by the close button, ShopCancel is read by GameManager (see DESIGN "Mends").
 public enum PlaneButton
 {
 	Close,
-	ShopCancel,
 	Drive,
 	Restore
 }
 
-// Restart is raised by the restart button, Retry is read by GameManager (see DESIGN "Mends").
 public enum PauseButton
 {
 	Continue,
 	Home,
 	Restart,
-	Retry,
 	Stage,
 	Set
 }
 
-// Close is raised by the close button, Setting_Back_Button is read by SettingInit (see DESIGN "Mends").
 public enum SettingButton
 {
-	Close,
-	Setting_Back_Button
+	Close
 }
 
 // Message box buttons: close (x), yes (ok) and no (cancel).

@@ -31,7 +31,7 @@ public class SettingInit : MonoBehaviour {
 
 		// The back button closes the dialog before the caller's callback runs; every button,
 		// including back, is still passed on to the callback.
-		if(SettingButton.Setting_Back_Button == button) {
+		if(SettingButton.Close == button) {
 			SHDialogQueue.SendDialogCloseNotification (this.gameObject);
 		}
 		
