@@ -4,7 +4,7 @@ using Xunit;
 // Jobs 30 (file cache), 31 (formatting) and SHUtility's level progress rules.
 public class CoreTests
 {
-	public CoreTests() { Engine.Reset(); }
+	public CoreTests() { TestHost.Reset(); }
 
 	[Fact]
 	public void CacheRoundTripsTextAndTextureUnderMd5KeyAndExpiresAndDeletes()
