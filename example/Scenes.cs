@@ -7,6 +7,7 @@ public static partial class Scenes
 	public static void RegisterAll()
 	{
 		Engine.RegisterScene("Loading", BuildLoading);
+		for (int i = 0; i < 3; i++) Engine.RegisterScene("Scene" + i, BuildLevel);
 	}
 
 	// The loading scene: its LoadScene component loads SHDataShare.currentSceneName.
