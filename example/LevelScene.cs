@@ -28,7 +28,7 @@ public static partial class Scenes
 
 	public static void BuildLevel()
 	{
-		// World: the airport ground (top at y 0), the takeoff pad, three halos ahead and the landing pad.
+		// World: the airport ground (top at y 0), the takeoff pad, a tower behind it, three halos ahead, the landing pad.
 		Box(Obj("Airport", "Airport", null, new Vector3(0, -0.5f, 0)), new Vector3(400, 1, 400), false);
 		Obj("TakeoffPosition", "TakeoffPosition", null, Vector3.zero);
 		for (int i = 1; i <= 3; i++)
@@ -38,6 +38,7 @@ public static partial class Scenes
 			Box(halo, new Vector3(8, 8, 1), true);
 			halo.AddComponent<PassHaloHandle>().index = i;
 		}
+		Box(Obj("Tower", "Untagged", null, new Vector3(0, 10, -20)), new Vector3(10, 20, 10), false);
 		GameObject land = Obj("LandPosition", "LandPosition", null, new Vector3(0, 1, 120));
 		land.AddComponent<MeshRenderer>();
 		Box(land, new Vector3(10, 2, 10), true);
