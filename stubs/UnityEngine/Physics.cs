@@ -1,5 +1,6 @@
 // Plain stand-in of Unity's engine API (UnityEngine): Rigidbody, colliders, LayerMask, Collision, ContactPoint, RaycastHit, Physics.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -171,20 +172,157 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		const float Skin = 0.01f;
 
-		// Colliders are not cast against yet.
+		// A touching pair of colliders: c belongs to the moving body, n points from o towards c.
+		class Contact
+		{
+			public Collider c, o;
+			public bool trigger;
+			public Vector3 n, point;
+		}
+
+		static Dictionary<(int, int), Contact> s_contacts = new Dictionary<(int, int), Contact>();
+
+		static bool Live(Collider c) { return c && c.enabled && c.gameObject.activeInHierarchy; }
+
+		static List<Collider> Colliders()
+		{
+			List<Collider> all = new List<Collider>();
+			foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
+				if (((Collider)o).enabled) all.Add((Collider)o);
+			return all;
+		}
+
+		// Nearest solid collider whose world bounds the ray enters (not one it starts inside) on the mask's layers.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1)
 		{
 			hitInfo = new RaycastHit();
-			return false;
+			Vector3 d = direction.normalized;
+			float best = maxDistance;
+			foreach (Collider c in Colliders())
+			{
+				if (c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				Bounds b = c.bounds;
+				float near = float.NegativeInfinity, far = float.PositiveInfinity;
+				int axis = 0;
+				for (int i = 0; i < 3; i++)
+				{
+					if (Mathf.Abs(d[i]) < 1e-9f)
+					{
+						if (origin[i] < b.min[i] || origin[i] > b.max[i]) far = float.NegativeInfinity;
+						continue;
+					}
+					float t1 = (b.min[i] - origin[i]) / d[i], t2 = (b.max[i] - origin[i]) / d[i];
+					if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+					if (t1 > near) { near = t1; axis = i; }
+					far = Mathf.Min(far, t2);
+				}
+				if (near > far || near < 0f || near > best) continue;
+				best = near;
+				Vector3 normal = Vector3.zero;
+				normal[axis] = d[axis] > 0f ? -1f : 1f;
+				hitInfo = new RaycastHit { point = origin + d * near, normal = normal, distance = near, collider = c };
+			}
+			return hitInfo.collider != null;
 		}
 
+		// Integrates the bodies, then for each non-kinematic body's colliders against every other collider: triggers
+		// report enter/exit, solids push the body out along the axis of least overlap and report collisions; a wheel
+		// is grounded while its body presses it onto a solid collider below.
 		internal static void Simulate(float dt)
 		{
+			List<Rigidbody> bodies = new List<Rigidbody>();
 			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody)))
+			{
 				((Rigidbody)o).Integrate(dt);
+				if (!((Rigidbody)o).isKinematic) bodies.Add((Rigidbody)o);
+			}
+			List<Collider> all = Colliders();
+			Dictionary<Collider, Rigidbody> owner = new Dictionary<Collider, Rigidbody>(ReferenceEqualityComparer.Instance);
+			foreach (Collider c in all)
+			{
+				owner[c] = c.attachedRigidbody;
+				if (c is WheelCollider) ((WheelCollider)c).isGrounded = false;
+			}
+			Dictionary<(int, int), Contact> now = new Dictionary<(int, int), Contact>();
+			List<Contact> entered = new List<Contact>();
+			for (int k = 0; k < bodies.Count; k++)
+			{
+				Rigidbody body = bodies[k];
+				Vector3 v0 = body.velocity;
+				foreach (Collider c in all)
+				{
+					if ((object)owner[c] != body) continue;
+					foreach (Collider o in all)
+					{
+						Rigidbody ob = owner[o];
+						if ((object)ob == body || (ob != null && bodies.IndexOf(ob) >= 0 && bodies.IndexOf(ob) < k) || !Live(c) || !Live(o)) continue;
+						Bounds a = c.bounds, b = o.bounds;
+						int axis = 0;
+						float least = float.PositiveInfinity;
+						for (int i = 0; i < 3; i++)
+						{
+							float overlap = Mathf.Min(a.max[i] - b.min[i], b.max[i] - a.min[i]);
+							if (overlap < least) { least = overlap; axis = i; }
+						}
+						if (least < -Skin) continue;
+						Contact ct = new Contact { c = c, o = o, trigger = c.isTrigger || o.isTrigger, point = b.ClosestPoint(a.center) };
+						ct.n[axis] = a.center[axis] >= b.center[axis] ? 1f : -1f;
+						if (!ct.trigger)
+						{
+							if (least > 0f)
+							{
+								body.transform.position += ct.n * least;
+								float into = Vector3.Dot(body.velocity, ct.n);
+								if (into < 0f) body.velocity -= ct.n * into;
+							}
+							if (c is WheelCollider && ct.n.y > 0.5f && v0.y < -1e-4f) ((WheelCollider)c).isGrounded = true;
+						}
+						(int, int) key = (c.GetInstanceID(), o.GetInstanceID());
+						now[key] = ct;
+						if (!s_contacts.ContainsKey(key)) entered.Add(ct);
+					}
+				}
+			}
+			List<Contact> left = new List<Contact>();
+			foreach (KeyValuePair<(int, int), Contact> kv in s_contacts)
+				if (!now.ContainsKey(kv.Key) && Live(kv.Value.c) && Live(kv.Value.o)) left.Add(kv.Value);
+			s_contacts = now;
+			foreach (Contact ct in entered) Report(ct, "Enter");
+			foreach (Contact ct in left) Report(ct, "Exit");
 		}
 
-		internal static void Reset() { gravity = new Vector3(0f, -9.81f, 0f); }
+		// Unity sends the message to both sides: each collider's object and its body's object.
+		static void Report(Contact ct, string phase)
+		{
+			for (int side = 0; side < 2; side++)
+			{
+				Collider me = side == 0 ? ct.c : ct.o, other = side == 0 ? ct.o : ct.c;
+				object arg = other;
+				if (!ct.trigger)
+				{
+					Vector3 n = side == 0 ? ct.n : -ct.n;
+					Rigidbody mine = me.attachedRigidbody, theirs = other.attachedRigidbody;
+					arg = new Collision
+					{
+						collider = other, rigidbody = theirs,
+						relativeVelocity = (mine != null ? mine.velocity : Vector3.zero) - (theirs != null ? theirs.velocity : Vector3.zero),
+						contacts = new[] { new ContactPoint { point = ct.point, normal = n, thisCollider = me, otherCollider = other } }
+					};
+				}
+				string message = (ct.trigger ? "OnTrigger" : "OnCollision") + phase;
+				GameObject go = me.gameObject;
+				Rigidbody rb = me.attachedRigidbody;
+				if (go) go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+				if (rb != null && rb.gameObject != go) rb.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+
+		internal static void Reset()
+		{
+			gravity = new Vector3(0f, -9.81f, 0f);
+			s_contacts = new Dictionary<(int, int), Contact>();
+		}
 	}
 }
