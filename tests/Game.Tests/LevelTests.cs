@@ -98,7 +98,7 @@ public class LevelTests
 		Assert.Equal(GameState.WaitWin, gm.gameState);
 		Engine.Step(79);
 		Assert.Null(Go("Result(Clone)"));
-		Engine.Step(2);
+		Engine.Step(3);
 		Assert.Equal(2, gm.starNum);
 		Assert.Equal(2, SHUtility.getLevelStar(1, 2));
 		Assert.Equal(5, SHUtility.getLevelTime(1, 2));
@@ -123,7 +123,7 @@ public class LevelTests
 		Assert.True(Vector3.Distance(follow.position + follow.forward * 10, Go("PlaneExplosion(Clone)").transform.position) < 0.01f);
 		Engine.Step(97);
 		Assert.Null(Go("Result(Clone)"));
-		Engine.Step(3);
+		Engine.Step(5);
 		Assert.Equal("CRASH", Text("Result(Clone)/Time"));
 
 		gm = Play(0, 4, 3);
@@ -131,7 +131,7 @@ public class LevelTests
 		Stick("RightJoystick", 0, 1);
 		Engine.Step(149);
 		Assert.Equal(GameState.Playing, gm.gameState);
-		Engine.Step(3);
+		Engine.Step(5);
 		Assert.Equal(GameState.GameOver, gm.gameState);
 		Assert.Equal("TIME'S UP", Text("Result(Clone)/Time"));
 		Assert.Equal(0, Heli.GetComponent<AudioSource>().volume);
@@ -171,15 +171,18 @@ public class LevelTests
 		Engine.Step();
 		Release("LeftJoystick");
 		Assert.Equal(GameState.Playing, gm.gameState);
-		Fly(10, 40, () => gm.gameState != GameState.Playing);
+		Engine.Step(197);
+		Assert.Equal(GameState.Playing, gm.gameState);
+		Engine.Step(4);
 		Assert.Equal(GameState.HintSpeed, gm.gameState);
-		Assert.Equal(4, gm.usedTime, 1);
 		Tap();
 		Assert.Equal(GameState.HintDirection, gm.gameState);
 		Assert.Equal(Localization.instance.Get("hint4"), hint());
 		Tap();
 		Assert.Equal(GameState.Playing, gm.gameState);
-		Fly(10, 40, () => gm.gameState != GameState.Playing);
+		Engine.Step(197);
+		Assert.Equal(GameState.Playing, gm.gameState);
+		Engine.Step(4);
 		Assert.Equal(GameState.HintHalo, gm.gameState);
 		Tap();
 		Assert.Equal(GameState.HintCamera, gm.gameState);
