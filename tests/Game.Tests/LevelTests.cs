@@ -197,4 +197,112 @@ public class LevelTests
 		Assert.Equal(GameState.Playing, gm.gameState);
 		Assert.Equal(1, Time.timeScale);
 	}
+
+	[Fact]
+	public void CamerasFollowSwitchTurnOrbitAndFlyBy()
+	{
+		Play(1, 2, 2);
+		Transform cam = Camera.main.transform, follow = Go("ThirdPersonFollowCamera").transform, cockpit = Go("Cockpit").transform;
+		Vector3 back = follow.position - Heli.position;
+		Assert.Equal(follow.position, cam.position);
+		Assert.Equal(14, back.magnitude, 3);
+		Assert.True(back.z < -13 && back.y > 3);
+		Go("ButtonC1").SendMessage("OnClick");
+		Engine.Step();
+		Assert.Equal(cockpit.position, cam.position);
+		Go("ButtonCamera").SendMessage("OnClick");
+		Engine.Step();
+		Assert.Equal(follow.position, cam.position);
+		Go("ButtonCamera").SendMessage("OnClick");
+		GameObject touch = Go("FullScreenTouch");
+		touch.SendMessage("OnPress", true);
+		touch.SendMessage("OnDrag", new Vector2(96, 0));
+		Engine.Step(40);
+		Assert.Equal(36, cockpit.localEulerAngles.y, 1);
+		Assert.Equal(cockpit.rotation, cam.rotation);
+		touch.SendMessage("OnPress", false);
+		Engine.Step();
+		Go("ButtonC3").SendMessage("OnClick");
+		touch.SendMessage("OnPress", true);
+		touch.SendMessage("OnDrag", new Vector2(160, 0));
+		Engine.Step(40);
+		Assert.True(cam.position.x - Heli.position.x < -12);
+		touch.SendMessage("OnPress", false);
+		Engine.Step(80);
+		Assert.True(Mathf.Abs(cam.position.x - Heli.position.x) < 0.5f);
+		Assert.True(Vector3.Distance(cockpit.localEulerAngles, Vector3.zero) < 0.1f);
+
+		GameObject path = new GameObject("Waypoints");
+		for (int i = 1; i <= 2; i++)
+		{
+			Transform w = new GameObject("W" + i).transform;
+			w.position = new Vector3(i == 1 ? 0 : 40, 0, 40);
+			w.parent = path.transform;
+		}
+		path.AddComponent<WaypointCam>();
+		Transform fly = new GameObject("FlyBy").AddComponent<FlyCam>().transform;
+		Transform chase = new GameObject("Chase").transform;
+		chase.position = new Vector3(30, 20, -50);
+		chase.gameObject.AddComponent<SHCameraControl>().target = Heli;
+		int w1 = 0, w2 = 0;
+		for (int i = 1; i < 600 && w2 == 0; i++)
+		{
+			Engine.Step();
+			if (w1 == 0 && Vector3.Distance(fly.position, Go("W1").transform.position) < 10) w1 = i;
+			if (w1 > 0 && Vector3.Distance(fly.position, Go("W2").transform.position) < 10) w2 = i;
+		}
+		Assert.True(w1 > 0 && w2 > w1);
+		Assert.True(Vector3.Distance(Heli.position + new Vector3(0, 4, -10), chase.position) < 0.6f);
+		Assert.True(Vector3.Angle(chase.forward, Heli.position - chase.position) < 0.1f);
+	}
+
+	[Fact]
+	public void HudShowsLevelTimeStarsAltitudeDistanceNeedlesAndLift()
+	{
+		GameManager gm = Play(1, 2, 2);
+		Assert.Equal("2-3", Text("Level"));
+		Assert.Equal("40:0", Text("Time"));
+		Assert.Equal("120", Text("Distance"));
+		Assert.Equal("0", Text("Altitude"));
+		Assert.Equal(0, Go("LastPlane").GetComponent<UISprite>().alpha);
+		gm.levelStarTime.threeStarTime = 2;
+		gm.levelStarTime.twoStarTime = 10;
+		Stick("RightJoystick", 0, 1);
+		Engine.Step();
+		Fly(10, 20, () => gm.usedTime > 6);
+		Assert.Equal("39:53", Text("Time"));
+		Assert.True(Mathf.Abs(int.Parse(Text("Altitude")) - gm.altitude) < 1 && gm.altitude > 3);
+		Assert.True(Mathf.Abs(int.Parse(Text("Distance")) - gm.distance) < 1 && gm.distance < 110);
+		Assert.Equal(0, Go("Star3").GetComponent<UISprite>().fillAmount);
+		Assert.Equal((10 - gm.usedTime) / 8, Go("Star2").GetComponent<UISprite>().fillAmount, 2);
+		Assert.Equal(1, Go("Star1").GetComponent<UISprite>().fillAmount);
+		HelicopterControl heli = Heli.GetComponent<HelicopterControl>();
+		float speed = heli.rigidbody.velocity.magnitude;
+		Assert.True(speed > 5);
+		Assert.Equal(Mathf.Repeat(-90 * speed / heli.suitableSpeed, 360), Go("Speed/Needle").transform.localEulerAngles.z, 1);
+		Assert.Equal("stable lift force: " + heli.stableLiftForce + "\nsetted lift force: " + heli.settedLiftForce + "\ncurrent lift force: " + heli.currentLiftForce, Text("LiftLabel"));
+		Assert.True(Mathf.Abs(Mathf.DeltaAngle(0, Go("Direction/Needle").transform.localEulerAngles.z)) < 3);
+		Stick("RightJoystick", 1, 0);
+		Engine.Step(50);
+		Assert.True(Mathf.DeltaAngle(0, Go("Direction/Needle").transform.localEulerAngles.z) > 5);
+	}
+
+	[Fact]
+	public void WinReachingANewStarThresholdNamesTheUnlockedHelicopterThenShowsTheResult()
+	{
+		for (int l = 0; l < 3; l++) SHUtility.setLevelStar(0, l, 3);
+		GameManager gm = Play(0, 3, 2);
+		Stick("RightJoystick", 0, 1);
+		Engine.Step();
+		Fly(10, 0, () => gm.altitude > 8);
+		Fly(10, 120, () => gm.currentTarget.name == "LandPosition");
+		Land(gm);
+		Engine.Step(85);
+		Assert.Equal(GameState.UnlockHint, gm.gameState);
+		Assert.Equal("Helicopter OH-6 is unlocked.", Text("MessageBox(Clone)/Content"));
+		Assert.Null(Go("Result(Clone)"));
+		Go("MessageBox(Clone)/OK").SendMessage("OnClick");
+		Engine.Step(15);
+		Assert.Equal("TIME : " + SHUtility.GetTimeStr(gm.usedTime), Text("Result(Clone)/Time"));
+	}
 }
