@@ -257,7 +257,7 @@ namespace UnityEngine
 					foreach (Collider o in all)
 					{
 						Rigidbody ob = owner[o];
-						if ((object)ob == body || (ob != null && bodies.IndexOf(ob) >= 0 && bodies.IndexOf(ob) < k) || !Live(c) || !Live(o)) continue;
+						if ((object)ob == body || (ob != null && bodies.IndexOf(ob) >= 0 && bodies.IndexOf(ob) < k)) continue;
 						Bounds a = c.bounds, b = o.bounds;
 						int axis = 0;
 						float least = float.PositiveInfinity;
