@@ -7,6 +7,7 @@ public static partial class Scenes
 	public static void RegisterAll()
 	{
 		Engine.RegisterScene("Loading", BuildLoading);
+		Engine.RegisterScene("Lobby", BuildLobby);
 	}
 
 	// The loading scene: its LoadScene component loads SHDataShare.currentSceneName.
