@@ -62,6 +62,8 @@ public class SHAction : MonoBehaviour
 				timeCount += Time.deltaTime;
 				if(timeCount > time)
 				{
+					color.a = toAlpha;
+					renderer.material.SetColor("_TintColor", color);
 					Destroy(this);
 				}
 			}

@@ -74,9 +74,9 @@ public class SHAnimationDigital : MonoBehaviour {
             this.pastDuration = this.duration;
         }
     
-        // Example: value 500, 0.6 of 1.2 seconds gives 250; the product is computed in float
+        // Example: value 500, 0.6 of 1.2 seconds gives 250; the product is computed in double
         // before truncating.
-        int num = (int)(this.value * this.pastDuration / this.duration);
+        int num = (int)((double)this.value * this.pastDuration / this.duration);
         if (SHDigitalType.time == this.type){
             this.label.text = SHFormatter.TimeFormat(num);
         }else{
