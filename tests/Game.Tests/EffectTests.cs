@@ -160,6 +160,7 @@ public class EffectTests
 
 		AircraftCarrier carrier = New<AircraftCarrier>("Carrier");
 		carrier.isMobile = true;
+		carrier.angularSpeed = 90f;
 		carrier.transform.position = new Vector3(100, 0, 0);
 		GameObject[] rings = new GameObject[3];
 		for (int i = 0; i < 3; i++)
@@ -170,7 +171,7 @@ public class EffectTests
 			halo.circle.transform.parent = halo.transform;
 			rings[i] = halo.gameObject;
 		}
-		Engine.Step(450);
+		Engine.Step(50);
 		Assert.True(Vector3.Distance(new Vector3(100, 0, 500), carrier.transform.position) < 0.5f);
 		Assert.Equal(rings, gm.passhalos);
 		Assert.Same(rings[0], gm.currentTarget);
