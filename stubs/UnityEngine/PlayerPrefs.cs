@@ -69,7 +69,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			s_values.Clear();
-			s_loaded = false;
+			s_loaded = true;
 			if (File.Exists(FilePath))
 				File.Delete(FilePath);
 		}

@@ -14,10 +14,12 @@ namespace UnityEngine
 		static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly CancellationTokenSource m_cancel = new CancellationTokenSource();
 		volatile bool m_done;
+		Task m_task;
 		byte[] m_bytes = new byte[0];
 
 		public string url { get; private set; }
-		public bool isDone { get { return m_done; } }
+		// Waits up to 1 s for a reply in flight, so a host stepping frames sees a local server's reply on the next frame.
+		public bool isDone { get { if (!m_done) m_task.Wait(1000); return m_done; } }
 		public string error { get; private set; }
 		public byte[] bytes { get { return m_bytes; } }
 		public string text { get { return Encoding.UTF8.GetString(m_bytes); } }
@@ -41,7 +43,7 @@ namespace UnityEngine
 						request.Content.Headers.Remove(h.Key);
 						request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
 					}
-			Task.Run(() => Send(request));
+			m_task = Task.Run(() => Send(request));
 		}
 
 		async Task Send(HttpRequestMessage request)
