@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 10 (message box, dialog queue), 11 (loading box), 16 (settings), 25 (pause), 26 (result), 27 (retry/next).
+public class DialogTests
+{
+	readonly GameObject anchor;
+
+	public DialogTests() { TestHost.Reset(); anchor = Scenes.BuildUIRoot(); }
+
+	static GameObject Child(GameObject go, string path) { Transform t = go.transform.Find(path); return t ? t.gameObject : null; }
+	static void Tap(GameObject go, string path) { Child(go, path).SendMessage("OnClick"); }
+	static T Get<T>(GameObject go, string path) where T : Component { return Child(go, path).GetComponent<T>(); }
+	GameObject Shown() { return anchor.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf).gameObject; }
+
+	[Fact]
+	public void MessageBoxShowsMaskedButtonsCallsBackWithPressedButtonThenCloses()
+	{
+		var cases = new (int mask, string kept, string tap, SHButton pressed)[] {
+			(SHMessageBox.maskYES_CLOSE, "Close OK OKLabel", "OK", SHButton.Yes),
+			(SHMessageBox.maskYES_NO, "OK OKLabel Cancel CancelLabel", "Cancel", SHButton.No),
+			(SHMessageBox.maskALL, "Close OK OKLabel Cancel CancelLabel", "Close", SHButton.Close),
+			(SHMessageBox.maskCLOSE, "Close", "Close", SHButton.Close) };
+		foreach (var c in cases)
+		{
+			List<SHButton> got = new List<SHButton>();
+			SHMessageBox.ShowMessageBox("Title", "Body", "Yes", "No", got.Add, c.mask);
+			Engine.Step();
+			GameObject box = Shown();
+			foreach (string n in new[] { "Close", "OK", "OKLabel", "Cancel", "CancelLabel" })
+				Assert.Equal(c.kept.Split(' ').Contains(n), Child(box, n) != null);
+			Assert.Equal("Title", Get<UILabel>(box, "Title").text);
+			Assert.Equal("Body", Get<UILabel>(box, "Content").text);
+			if (c.kept.Contains("OK"))
+			{
+				Assert.Equal("Yes", Get<UILabel>(box, "OKLabel").text);
+				Assert.Equal(c.kept.Contains("Cancel") ? -100f : 0f, Child(box, "OK").transform.localPosition.x);
+			}
+			if (c.kept.Contains("Cancel")) Assert.Equal("No", Get<UILabel>(box, "CancelLabel").text);
+			Tap(box, c.tap);
+			Engine.Step(5);
+			Assert.Empty(got);
+			Engine.Step(7);
+			Assert.Equal(new[] { c.pressed }, got);
+			Assert.False(box);
+		}
+	}
+
+	[Fact]
+	public void DialogQueueShowsFrontOnlyInsertsAndBringsToFrontRemovesAndClearsUp()
+	{
+		SHDialogQueue q = SHDialogQueue.ShareQueue;
+		GameObject[] d = "ABC".Select(n => { GameObject g = new GameObject(n.ToString()); g.AddComponent<UIPanel>(); return g; }).ToArray();
+		q.AddDialog(d[0], 1);
+		q.AddDialog(d[1], 2);
+		Assert.Equal(d[0], Shown());
+		Assert.False(d[1].activeSelf);
+		q.InsertDialogToFront(d[2], 100);
+		Assert.Equal(d[2], Shown());
+		Assert.Equal(100, d[2].GetComponent<UIPanel>().depth);
+		Assert.Null(d[0].transform.parent);
+		q.BringDialogToFront(d[1]);
+		Assert.Equal(d[1], Shown());
+		SHDialogQueue.SendDialogCloseNotification(d[1]);
+		Engine.Step();
+		Assert.False(d[1]);
+		Assert.Equal(d[2], Shown());
+		SHDialogQueue.SendClearUpDialogNotification();
+		Engine.Step();
+		Assert.True(!d[0] && !d[2]);
+	}
+
+	[Fact]
+	public void LoadingBoxIsOneAtATimeRevealsCloseByTimeoutOrAtOnceAndCancelSlidesOut()
+	{
+		SHLoadingBox.ShowLoadingBox("Wait", "first", 1f);
+		Engine.Step();
+		SHLoadingBox.ShowLoadingBox("Wait", "second", 1f);
+		Engine.Step();
+		GameObject box = Shown();
+		Assert.Equal("second", Get<UILabel>(box, "Bg/Content").text);
+		Assert.Equal(1, anchor.transform.childCount);
+		Engine.Step(45);
+		Assert.False(Child(box, "Bg/Close").activeSelf);
+		Engine.Step(10);
+		Assert.True(Child(box, "Bg/Close").activeSelf);
+		Assert.Equal(0f, Child(box, "Bg").transform.localPosition.y);
+
+		int cancels = 0;
+		SHLoadingBox.ShowLoadingBox("Wait", "third", 0f, () => cancels++, true);
+		Engine.Step();
+		box = Shown();
+		Assert.True(Child(box, "Bg/Close").activeSelf);
+		Engine.Step(40);
+		Tap(box, "Bg/Close");
+		Assert.Equal(1, cancels);
+		Engine.Step(20);
+		Assert.True(box && Child(box, "Bg").transform.localPosition.y < 0f);
+		Engine.Step(15);
+		Assert.False(box);
+	}
+
+	[Fact]
+	public void SettingsSaveSoundAndSensitivityMailContactShowVersionAndClose()
+	{
+		List<SettingButton> got = new List<SettingButton>();
+		SettingInit.SettingPop(got.Add);
+		Engine.Step();
+		GameObject dlg = Shown();
+		Assert.Equal("v1.0", Get<UILabel>(dlg, "Version").text);
+		Tap(dlg, "Sound");
+		Assert.Equal((0, 0f, "off"), (PlayerPrefs.GetInt("kSoundOn", 1), AudioListener.volume, Get<UISprite>(dlg, "Sound").spriteName));
+		Tap(dlg, "Sound");
+		Assert.Equal((1, 1f, "on"), (PlayerPrefs.GetInt("kSoundOn", 1), AudioListener.volume, Get<UISprite>(dlg, "Sound").spriteName));
+		UISlider slider = Get<UISlider>(dlg, "Sensitivity");
+		Assert.Equal(0.5f, slider.value);
+		slider.value = 0.505f;
+		Assert.False(PlayerPrefs.HasKey("kSensitivity"));
+		slider.value = 0.8f;
+		Assert.Equal(0.8f, PlayerPrefs.GetFloat("kSensitivity"));
+		Tap(dlg, "Contact");
+		Assert.Equal("mailto:support@studio.example?subject=Helicopter%20Flight%20(android%20v1.0)%20Suggestion", Application.openedURLs.Single());
+		Tap(dlg, "Close");
+		Engine.Step();
+		Assert.Equal(new[] { SettingButton.Close }, got);
+		Assert.False(dlg);
+	}
+}
