@@ -6,14 +6,13 @@ using Xunit;
 // Jobs 10 (message box, dialog queue), 11 (loading box), 16 (settings), 25 (pause), 26 (result), 27 (retry/next).
 public class DialogTests
 {
-	readonly GameObject anchor;
-
-	public DialogTests() { TestHost.Reset(); anchor = Scenes.BuildUIRoot(); }
+	public DialogTests() { TestHost.Reset(); Scenes.RegisterAll(); Scenes.BuildUIRoot(); }
 
 	static GameObject Child(GameObject go, string path) { Transform t = go.transform.Find(path); return t ? t.gameObject : null; }
 	static void Tap(GameObject go, string path) { Child(go, path).SendMessage("OnClick"); }
 	static T Get<T>(GameObject go, string path) where T : Component { return Child(go, path).GetComponent<T>(); }
-	GameObject Shown() { return anchor.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf).gameObject; }
+	static Transform anchor { get { return GameObject.Find("/UI Root (2D)/Camera/Anchor").transform; } }
+	static GameObject Shown() { return anchor.Cast<Transform>().Single(t => t.gameObject.activeSelf).gameObject; }
 
 	[Fact]
 	public void MessageBoxShowsMaskedButtonsCallsBackWithPressedButtonThenCloses()
@@ -81,7 +80,7 @@ public class DialogTests
 		Engine.Step();
 		GameObject box = Shown();
 		Assert.Equal("second", Get<UILabel>(box, "Bg/Content").text);
-		Assert.Equal(1, anchor.transform.childCount);
+		Assert.Equal(1, anchor.childCount);
 		Engine.Step(45);
 		Assert.False(Child(box, "Bg/Close").activeSelf);
 		Engine.Step(10);
@@ -126,5 +125,135 @@ public class DialogTests
 		Engine.Step();
 		Assert.Equal(new[] { SettingButton.Close }, got);
 		Assert.False(dlg);
+	}
+
+	static void Near(Vector3 want, GameObject go, string path) { Assert.True(Vector3.Distance(want, Child(go, path).transform.localPosition) < 0.1f); }
+	static GameObject Find(string name) { return GameObject.Find(name + "(Clone)"); }
+	static SHDataShare Share { get { return SHDataShare.Instance; } }
+
+	static GameManager Play(int stage, int level)
+	{
+		(Share.stageIndex, Share.levelIndex, Share.isEditMode) = (stage, level, false);
+		PlayerPrefs.SetInt("kSelectPlane", 2);
+		SHUtility.LoadScene("Scene" + stage);
+		Engine.Step(2);
+		return GameManager.sharedInstance;
+	}
+
+	static void Loaded(string scene)
+	{
+		Engine.Step(2);
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
+
+	static GameObject Pause()
+	{
+		GameObject.Find("ButtonPause").SendMessage("OnClick");
+		Engine.Step();
+		return Find("Pause");
+	}
+
+	[Fact]
+	public void PauseStopsTimeAndSoundResumeRestoresThemAndMenuReachesGameManager()
+	{
+		GameManager gm = Play(1, 0);
+		AudioSource heli = GameObject.FindGameObjectWithTag("CurrentHelicopter").audio;
+		heli.volume = 0.7f;
+		Time.timeScale = 0.5f;
+		GameObject pause = Pause();
+		Assert.Equal((0f, 0f), (Time.timeScale, heli.volume));
+		Tap(pause, "Bg/Set");
+		Engine.Step();
+		Assert.True(pause.activeSelf);
+		Tap(Find("Setting"), "Close");
+		Engine.Step();
+		Assert.Null(Find("Setting"));
+		Tap(pause, "Resume");
+		Engine.Step();
+		Assert.Equal((0.5f, 0.7f), (Time.timeScale, heli.volume));
+		Assert.False(pause);
+		Tap(Pause(), "Bg/Restart");
+		Loaded("Scene1");
+		Assert.NotEqual(gm, GameManager.sharedInstance);
+		Assert.Equal(1f, Time.timeScale);
+		Tap(Pause(), "Bg/Stage");
+		Loaded("Lobby");
+		Assert.Equal((1, 1f), (Share.controlStageType, Time.timeScale));
+		Play(1, 0);
+		Share.controlStageType = 0;
+		Tap(Pause(), "Bg/Home");
+		Loaded("Lobby");
+		Assert.Equal((0, 1f), (Share.controlStageType, Time.timeScale));
+	}
+
+	static GameObject Result(ResultType type, bool win, int stars)
+	{
+		ResultInit.ResultPop(type, win, stars, 75.5f, GameManager.sharedInstance.ResultDidCloseWithButtonCallback);
+		Engine.Step();
+		return Find("Result");
+	}
+
+	[Fact]
+	public void ResultShowsTitleTimesAndStarsInTurnAndItsButtonsReachGameManager()
+	{
+		Play(1, 0);
+		SHUtility.setLevelTime(1, 0, 70f);
+		GameObject res = Result(ResultType.Crash, false, 0);
+		Assert.Equal(("ylose", "CRASH", "BEST TIME :01:10.00"), (Get<UISprite>(res, "Title").spriteName, Get<UILabel>(res, "Time").text, Get<UILabel>(res, "Best").text));
+		Tap(res, "Restart");
+		Loaded("Scene1");
+		res = Result(ResultType.TimeUp, false, 0);
+		Assert.Equal("TIME'S UP", Get<UILabel>(res, "Time").text);
+		Tap(res, "Stage");
+		Loaded("Lobby");
+		Assert.Equal(1, Share.controlStageType);
+		Play(1, 0);
+		Share.controlStageType = 0;
+		res = Result(ResultType.Win, true, 2);
+		Assert.Equal(("ywin", "TIME : 01:15.50"), (Get<UISprite>(res, "Title").spriteName, Get<UILabel>(res, "Time").text));
+		string stars() { return string.Concat("123".Select(n => Get<UISprite>(res, "Star" + n).enabled ? "*" : "-")); }
+		Assert.Equal("---", stars());
+		Engine.Step(62);
+		Assert.Equal("*--", stars());
+		Engine.Step(25);
+		Assert.Equal("**-", stars());
+		Engine.Step(40);
+		Assert.Equal("**-", stars());
+		Tap(res, "Next");
+		Engine.Step(42);
+		Tap(Find("SelectPlane"), "Close");
+		Engine.Step(42);
+		Assert.True(Find("Retry").activeSelf);
+		Tap(Result(ResultType.Win, true, 3), "Home");
+		Loaded("Lobby");
+		Assert.Equal(0, Share.controlStageType);
+	}
+
+	static GameObject Retry(bool next)
+	{
+		ReTryAndNext.RetryAndNextPop(next, GameManager.sharedInstance.RetryDidCloseWithButtonCallback);
+		Engine.Step();
+		return Find("Retry");
+	}
+
+	[Fact]
+	public void RetryAndNextSlideInHideNextWithoutNextLevelAndLoadTheChosenLevel()
+	{
+		Play(0, 9);
+		GameObject dlg = Retry(false);
+		Near(new Vector3(-780, 0, 0), dlg, "Retry");
+		Engine.Step(80);
+		Near(new Vector3(-180, 0, 0), dlg, "Retry");
+		Near(new Vector3(780, -40, 0), dlg, "Next");
+		Assert.Null(Get<RetryButtonNext>(dlg, "Next"));
+		Tap(dlg, "Retry");
+		Loaded("Scene0");
+		Assert.Equal((0, 9), (Share.stageIndex, Share.levelIndex));
+		dlg = Retry(true);
+		Engine.Step(80);
+		Near(new Vector3(180, -40, 0), dlg, "Next");
+		Tap(dlg, "Next");
+		Loaded("Scene1");
+		Assert.Equal((1, 0), (Share.stageIndex, Share.levelIndex));
 	}
 }
