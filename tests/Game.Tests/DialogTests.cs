@@ -131,19 +131,22 @@ public class DialogTests
 	static GameObject Find(string name) { return GameObject.Find(name + "(Clone)"); }
 	static SHDataShare Share { get { return SHDataShare.Instance; } }
 
-	static GameManager Play(int stage, int level)
+	static void Play(int stage, int level)
 	{
 		(Share.stageIndex, Share.levelIndex, Share.isEditMode) = (stage, level, false);
 		PlayerPrefs.SetInt("kSelectPlane", 2);
 		SHUtility.LoadScene("Scene" + stage);
 		Engine.Step(2);
-		return GameManager.sharedInstance;
 	}
 
-	static void Loaded(string scene)
+	// Taps the button and checks that the scene was (re)loaded.
+	static void Loads(GameObject dlg, string button, string scene)
 	{
+		GameObject old = new GameObject("old scene");
+		Tap(dlg, button);
 		Engine.Step(2);
 		Assert.Equal(scene, Application.loadedLevelName);
+		Assert.False(old);
 	}
 
 	static GameObject Pause()
@@ -156,7 +159,7 @@ public class DialogTests
 	[Fact]
 	public void PauseStopsTimeAndSoundResumeRestoresThemAndMenuReachesGameManager()
 	{
-		GameManager gm = Play(1, 0);
+		Play(1, 0);
 		AudioSource heli = GameObject.FindGameObjectWithTag("CurrentHelicopter").audio;
 		heli.volume = 0.7f;
 		Time.timeScale = 0.5f;
@@ -172,17 +175,13 @@ public class DialogTests
 		Engine.Step();
 		Assert.Equal((0.5f, 0.7f), (Time.timeScale, heli.volume));
 		Assert.False(pause);
-		Tap(Pause(), "Bg/Restart");
-		Loaded("Scene1");
-		Assert.NotEqual(gm, GameManager.sharedInstance);
+		Loads(Pause(), "Bg/Restart", "Scene1");
 		Assert.Equal(1f, Time.timeScale);
-		Tap(Pause(), "Bg/Stage");
-		Loaded("Lobby");
+		Loads(Pause(), "Bg/Stage", "Lobby");
 		Assert.Equal((1, 1f), (Share.controlStageType, Time.timeScale));
 		Play(1, 0);
 		Share.controlStageType = 0;
-		Tap(Pause(), "Bg/Home");
-		Loaded("Lobby");
+		Loads(Pause(), "Bg/Home", "Lobby");
 		Assert.Equal((0, 1f), (Share.controlStageType, Time.timeScale));
 	}
 
@@ -200,12 +199,10 @@ public class DialogTests
 		SHUtility.setLevelTime(1, 0, 70f);
 		GameObject res = Result(ResultType.Crash, false, 0);
 		Assert.Equal(("ylose", "CRASH", "BEST TIME :01:10.00"), (Get<UISprite>(res, "Title").spriteName, Get<UILabel>(res, "Time").text, Get<UILabel>(res, "Best").text));
-		Tap(res, "Restart");
-		Loaded("Scene1");
+		Loads(res, "Restart", "Scene1");
 		res = Result(ResultType.TimeUp, false, 0);
 		Assert.Equal("TIME'S UP", Get<UILabel>(res, "Time").text);
-		Tap(res, "Stage");
-		Loaded("Lobby");
+		Loads(res, "Stage", "Lobby");
 		Assert.Equal(1, Share.controlStageType);
 		Play(1, 0);
 		Share.controlStageType = 0;
@@ -224,8 +221,7 @@ public class DialogTests
 		Tap(Find("SelectPlane"), "Close");
 		Engine.Step(42);
 		Assert.True(Find("Retry").activeSelf);
-		Tap(Result(ResultType.Win, true, 3), "Home");
-		Loaded("Lobby");
+		Loads(Result(ResultType.Win, true, 3), "Home", "Lobby");
 		Assert.Equal(0, Share.controlStageType);
 	}
 
@@ -246,14 +242,12 @@ public class DialogTests
 		Near(new Vector3(-180, 0, 0), dlg, "Retry");
 		Near(new Vector3(780, -40, 0), dlg, "Next");
 		Assert.Null(Get<RetryButtonNext>(dlg, "Next"));
-		Tap(dlg, "Retry");
-		Loaded("Scene0");
+		Loads(dlg, "Retry", "Scene0");
 		Assert.Equal((0, 9), (Share.stageIndex, Share.levelIndex));
 		dlg = Retry(true);
 		Engine.Step(80);
 		Near(new Vector3(180, -40, 0), dlg, "Next");
-		Tap(dlg, "Next");
-		Loaded("Scene1");
+		Loads(dlg, "Next", "Scene1");
 		Assert.Equal((1, 0), (Share.stageIndex, Share.levelIndex));
 	}
 }
