@@ -7,6 +7,7 @@ public static partial class Scenes
 	public static void RegisterAll()
 	{
 		Engine.RegisterScene("Loading", BuildLoading);
+		Engine.RegisterScene("Lobby", BuildLobby);
 		for (int i = 0; i < 3; i++) Engine.RegisterScene("Scene" + i, BuildLevel);
 	}
 
