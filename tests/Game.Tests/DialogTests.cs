@@ -178,11 +178,10 @@ public class DialogTests
 		Loads(Pause(), "Bg/Restart", "Scene1");
 		Assert.Equal(1f, Time.timeScale);
 		Loads(Pause(), "Bg/Stage", "Lobby");
-		Assert.Equal((1, 1f), (Share.controlStageType, Time.timeScale));
+		Assert.Equal((true, 1f), (Find("SelectLevel") != null, Time.timeScale));
 		Play(1, 0);
-		Share.controlStageType = 0;
 		Loads(Pause(), "Bg/Home", "Lobby");
-		Assert.Equal((0, 1f), (Share.controlStageType, Time.timeScale));
+		Assert.Equal((false, 1f), (Find("SelectLevel") != null, Time.timeScale));
 	}
 
 	static GameObject Result(ResultType type, bool win, int stars)
@@ -203,9 +202,8 @@ public class DialogTests
 		res = Result(ResultType.TimeUp, false, 0);
 		Assert.Equal("TIME'S UP", Get<UILabel>(res, "Time").text);
 		Loads(res, "Stage", "Lobby");
-		Assert.Equal(1, Share.controlStageType);
+		Assert.NotNull(Find("SelectLevel"));
 		Play(1, 0);
-		Share.controlStageType = 0;
 		res = Result(ResultType.Win, true, 2);
 		Assert.Equal(("ywin", "TIME : 01:15.50"), (Get<UISprite>(res, "Title").spriteName, Get<UILabel>(res, "Time").text));
 		string stars() { return string.Concat("123".Select(n => Get<UISprite>(res, "Star" + n).enabled ? "*" : "-")); }
@@ -222,7 +220,7 @@ public class DialogTests
 		Engine.Step(42);
 		Assert.True(Find("Retry").activeSelf);
 		Loads(Result(ResultType.Win, true, 3), "Home", "Lobby");
-		Assert.Equal(0, Share.controlStageType);
+		Assert.Null(Find("SelectLevel"));
 	}
 
 	static GameObject Retry(bool next)
