@@ -8,6 +8,7 @@ public static partial class Scenes
 	{
 		Engine.RegisterScene("Loading", BuildLoading);
 		Engine.RegisterScene("Lobby", BuildLobby);
+		for (int i = 0; i < 3; i++) Engine.RegisterScene("Scene" + i, BuildLevel);
 	}
 
 	// The loading scene: its LoadScene component loads SHDataShare.currentSceneName.
