@@ -13,6 +13,8 @@ public static class TestHost
 	public static void Reset()
 	{
 		Engine.Reset();
+		// No request leaves this machine: a closed local port unless a test starts the server stand-in.
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:9");
 		if (initial == null)
 		{
 			initial = new Dictionary<FieldInfo, object>();
