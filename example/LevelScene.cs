@@ -53,6 +53,7 @@ public static partial class Scenes
 		Transform anchor = BuildUIRoot().transform;
 		anchor.root.localScale = Vector3.one * (2f / 640);
 		GameObject.FindGameObjectWithTag("UICamera").camera.orthographicSize = 1;
+		// Built inactive so that its atlas fields are set before its Awake, as a saved scene's are.
 		GameObject uiInit = Obj("GameUIInit", "Untagged", anchor, Vector3.zero);
 		uiInit.SetActive(false);
 		GameUIInit init = uiInit.AddComponent<GameUIInit>();
