@@ -68,6 +68,8 @@ public class GameManager : MonoBehaviour {
 	
 	void Start ()
 	{
+		// Remote notifications wait while a level is played and are shown when it is left.
+		SHDataShare.Instance.IsPlayingGame = true;
 		// The tutorial runs only on the first level with helicopter 1 selected.
 		if (SHDataShare.Instance.stageIndex == 0 && SHDataShare.Instance.levelIndex == 0 && PlayerPrefs.GetInt ("kSelectPlane", 1) == 1) {
 			hintWidgets = new List<GameObject> ();
@@ -655,6 +657,12 @@ public class GameManager : MonoBehaviour {
 		CalculateDistance ();
 		
 		gameState = GameState.WaitStart;
+	}
+	
+	void OnDestroy ()
+	{
+		SHDataShare.Instance.IsPlayingGame = false;
+		SHDataShare.Instance.showNotification ();
 	}
 	
 	public void ShowNextPassHaloNew ()

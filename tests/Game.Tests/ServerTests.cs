@@ -85,12 +85,14 @@ public class ServerTests : IDisposable
 		Java("didReceiveRemoteNotifications", "Fly!");
 		Engine.Step();
 		Assert.Equal(new[] { "Notification: Fly!" }, AndroidLog.MessageDialogs);
-		SHDataShare.Instance.IsPlayingGame = true;
+		Scenes.RegisterAll();
+		SHDataShare.Instance.isEditMode = false;
+		Application.LoadLevel("Scene0");
+		Engine.Step(2);
 		Java("didReceiveRemoteNotifications", "Later");
 		Engine.Step();
 		Assert.Single(AndroidLog.MessageDialogs);
-		SHDataShare.Instance.IsPlayingGame = false;
-		SHDataShare.Instance.showNotification();
+		Application.LoadLevel("Lobby");
 		Assert.Equal(new[] { "Notification: Fly!", "Notification: Later" }, AndroidLog.MessageDialogs);
 	}
 
