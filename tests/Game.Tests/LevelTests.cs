@@ -24,52 +24,6 @@ public class LevelTests
 	static Transform Heli { get { return GameObject.FindGameObjectWithTag("CurrentHelicopter").transform; } }
 	static string Text(string path) { return Go(path).GetComponent<UILabel>().text; }
 
-	// A thumb on a stick as NGUI hands it on: press where the stick rests, drag by (x, y) of its 64-pixel range.
-	static void Stick(string tag, float x, float y)
-	{
-		GameObject joy = GameObject.FindGameObjectWithTag(tag);
-		Vector2 at = new Vector2(tag == "LeftJoystick" ? 100 : 860, 100);
-		Input.SetTouches(new Touch(0, at, TouchPhase.Began));
-		joy.SendMessage("OnPress", true);
-		joy.SendMessage("OnDrag", new Vector2(x, y) * 64);
-		Input.SetTouches(new Touch(0, at + new Vector2(x, y) * 64, TouchPhase.Moved));
-	}
-
-	static void Release(string tag)
-	{
-		GameObject.FindGameObjectWithTag(tag).SendMessage("OnPress", false);
-		Input.SetTouches();
-	}
-
-	static void Tap()
-	{
-		Input.SetTouches(new Touch(0, new Vector2(480, 320), TouchPhase.Began));
-		Engine.Step();
-		Input.SetTouches();
-	}
-
-	// The player steers towards height y and course position z until done() (or the frames run out).
-	static void Fly(float y, float z, Func<bool> done, int frames = 2000)
-	{
-		for (int i = 0; i < frames && !done(); i++)
-		{
-			Transform h = Heli;
-			Vector3 v = h.GetComponent<Rigidbody>().velocity;
-			Stick("RightJoystick", 0, Mathf.Clamp((y - h.position.y) * 0.5f - v.y * 0.3f, -1, 1));
-			Stick("LeftJoystick", 0, Mathf.Clamp((z - h.position.z) * 0.05f - v.z * 0.08f, -1, 1));
-			Engine.Step();
-		}
-	}
-
-	// Over the pad and down until the helicopter stands on it.
-	static void Land(GameManager gm)
-	{
-		Fly(10, 120, () => Mathf.Abs(Heli.position.z - 120) < 1 && Heli.GetComponent<Rigidbody>().velocity.magnitude < 1);
-		Fly(0, 120, () => gm.gameState != GameState.Playing);
-		Release("RightJoystick");
-		Release("LeftJoystick");
-	}
-
 	[Fact]
 	public void LevelIsFlownThroughHalosInOrderAndWonByLandingOnThePad()
 	{
@@ -81,20 +35,20 @@ public class LevelTests
 		Assert.Null(GameObject.FindGameObjectWithTag("TakeoffPosition"));
 		Assert.Equal(GameState.WaitStart, gm.gameState);
 		gm.levelStarTime.threeStarTime = 10;
-		Stick("RightJoystick", 0, 1);
+		Player.Stick("RightJoystick", 0, 1);
 		Engine.Step();
 		Assert.Equal(GameState.Playing, gm.gameState);
-		Fly(10, 0, () => gm.altitude > 8);
-		Fly(10, 120, () => gm.currentPassHaloIndex == 1);
+		Player.Fly(10, 0, () => gm.altitude > 8);
+		Player.Fly(10, 120, () => gm.currentPassHaloIndex == 1);
 		Assert.False(gm.passhalos[0].activeSelf);
 		Assert.True(gm.passhalos[2].activeSelf);
 		Assert.Null(GameObject.FindGameObjectWithTag("LandPosition"));
-		Fly(10, 120, () => gm.currentPassHaloIndex == 2);
+		Player.Fly(10, 120, () => gm.currentPassHaloIndex == 2);
 		Assert.Equal("PassHalo3", gm.currentTarget.name);
 		Assert.NotNull(GameObject.FindGameObjectWithTag("LandPosition"));
-		Fly(10, 120, () => gm.currentTarget.name == "LandPosition");
+		Player.Fly(10, 120, () => gm.currentTarget.name == "LandPosition");
 		Assert.False(SHUtility.isLevelUnlocked(1, 3));
-		Land(gm);
+		Player.Land(gm, 120);
 		Assert.Equal(GameState.WaitWin, gm.gameState);
 		Engine.Step(79);
 		Assert.Null(Go("Result(Clone)"));
@@ -112,9 +66,9 @@ public class LevelTests
 	public void CrashExplodesThenShowsCrashResultAndTimeOutShowsTimesUp()
 	{
 		GameManager gm = Play(0, 4, 3);
-		Stick("RightJoystick", 0, 1);
+		Player.Stick("RightJoystick", 0, 1);
 		Engine.Step();
-		Fly(3, -40, () => gm.gameState != GameState.Playing);
+		Player.Fly(3, -40, () => gm.gameState != GameState.Playing);
 		Assert.Equal(GameState.Explosion, gm.gameState);
 		Assert.Null(Camera.main.GetComponent<CameraControl>().plane);
 		Engine.Step();
@@ -128,7 +82,7 @@ public class LevelTests
 
 		gm = Play(0, 4, 3);
 		gm.levelStarTime.timeOutTime = 3;
-		Stick("RightJoystick", 0, 1);
+		Player.Stick("RightJoystick", 0, 1);
 		Engine.Step(149);
 		Assert.Equal(GameState.Playing, gm.gameState);
 		Engine.Step(5);
@@ -152,8 +106,8 @@ public class LevelTests
 			Engine.Step();
 			Assert.Equal(GameState.Playing, gm.gameState);
 			Assert.Equal(1, Time.timeScale);
-			Release("RightJoystick");
-			Release("LeftJoystick");
+			Player.Release("RightJoystick");
+			Player.Release("LeftJoystick");
 			Engine.Step(frames - 3);
 			Assert.Equal(GameState.Playing, gm.gameState);
 			Engine.Step(4);
@@ -162,35 +116,35 @@ public class LevelTests
 		Vector3 hand = Go("Hand(Clone)").transform.localPosition;
 		Engine.Step(10);
 		Assert.NotEqual(hand, Go("Hand(Clone)").transform.localPosition);
-		Stick("RightJoystick", 0, 1);
+		Player.Stick("RightJoystick", 0, 1);
 		Engine.Step();
 		Assert.Equal(GameState.Playing, gm.gameState);
 		Engine.Step();
 		Assert.Null(Go("Hint(Clone)"));
-		Fly(10, 0, () => gm.gameState != GameState.Playing);
+		Player.Fly(10, 0, () => gm.gameState != GameState.Playing);
 		Assert.True(gm.altitude > 2);
 		shows(GameState.HintRotation, 1);
-		Tap();
+		Player.Touch();
 		shows(GameState.HintRotation, 1);
-		Stick("RightJoystick", -1, 0);
+		Player.Stick("RightJoystick", -1, 0);
 		closes(100);
 		shows(GameState.HintMove, 2);
-		Stick("LeftJoystick", 0, 1);
+		Player.Stick("LeftJoystick", 0, 1);
 		closes(200);
 		shows(GameState.HintSpeed, 3);
-		Tap();
+		Player.Touch();
 		shows(GameState.HintDirection, 4);
 		Input.SetTouches(new Touch(0, new Vector2(480, 320), TouchPhase.Began));
 		closes(200);
 		shows(GameState.HintHalo, 5);
-		Tap();
+		Player.Touch();
 		shows(GameState.HintCamera, 6);
-		Tap();
+		Player.Touch();
 		Assert.Equal(GameState.Playing, gm.gameState);
-		Fly(12, 120, () => gm.gameState != GameState.Playing);
+		Player.Fly(12, 120, () => gm.gameState != GameState.Playing);
 		Assert.True(gm.distance < 50 && gm.altitude > 10);
 		shows(GameState.HintLandPower, 7);
-		Stick("RightJoystick", 0, -1);
+		Player.Stick("RightJoystick", 0, -1);
 		Engine.Step();
 		Assert.Equal(GameState.Playing, gm.gameState);
 		Assert.Equal(1, Time.timeScale);
@@ -265,9 +219,9 @@ public class LevelTests
 		Assert.Equal(0, Go("LastPlane").GetComponent<UISprite>().alpha);
 		gm.levelStarTime.threeStarTime = 2;
 		gm.levelStarTime.twoStarTime = 10;
-		Stick("RightJoystick", 0, 1);
+		Player.Stick("RightJoystick", 0, 1);
 		Engine.Step();
-		Fly(10, 20, () => gm.usedTime > 6);
+		Player.Fly(10, 20, () => gm.usedTime > 6);
 		Assert.Equal("39:53", Text("Time"));
 		Assert.True(Mathf.Abs(int.Parse(Text("Altitude")) - gm.altitude) < 1 && gm.altitude > 3);
 		Assert.True(Mathf.Abs(int.Parse(Text("Distance")) - gm.distance) < 1 && gm.distance < 110);
@@ -280,7 +234,7 @@ public class LevelTests
 		Assert.Equal(Mathf.Repeat(-90 * speed / heli.suitableSpeed, 360), Go("Speed/Needle").transform.localEulerAngles.z, 1);
 		Assert.Equal("stable lift force: " + heli.stableLiftForce + "\nsetted lift force: " + heli.settedLiftForce + "\ncurrent lift force: " + heli.currentLiftForce, Text("LiftLabel"));
 		Assert.True(Mathf.Abs(Mathf.DeltaAngle(0, Go("Direction/Needle").transform.localEulerAngles.z)) < 3);
-		Stick("RightJoystick", 1, 0);
+		Player.Stick("RightJoystick", 1, 0);
 		Engine.Step(50);
 		Assert.True(Mathf.DeltaAngle(0, Go("Direction/Needle").transform.localEulerAngles.z) > 5);
 	}
@@ -290,11 +244,11 @@ public class LevelTests
 	{
 		for (int l = 0; l < 3; l++) SHUtility.setLevelStar(0, l, 3);
 		GameManager gm = Play(0, 3, 2);
-		Stick("RightJoystick", 0, 1);
+		Player.Stick("RightJoystick", 0, 1);
 		Engine.Step();
-		Fly(10, 0, () => gm.altitude > 8);
-		Fly(10, 120, () => gm.currentTarget.name == "LandPosition");
-		Land(gm);
+		Player.Fly(10, 0, () => gm.altitude > 8);
+		Player.Fly(10, 120, () => gm.currentTarget.name == "LandPosition");
+		Player.Land(gm, 120);
 		Engine.Step(85);
 		Assert.Equal(GameState.UnlockHint, gm.gameState);
 		Assert.Equal("Helicopter OH-6 is unlocked.", Text("MessageBox(Clone)/Content"));

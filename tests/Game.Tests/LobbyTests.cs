@@ -11,12 +11,6 @@ public class LobbyTests
 	static string Sprite(string path) { return Ui<UISprite>(path).spriteName; }
 	static string Message() { return Ui<UILabel>("MessageBox(Clone)/Content").text; }
 
-	static void Tap(string path, int frames = 1)
-	{
-		Ui(path).SendMessage("OnClick");
-		Engine.Step(frames);
-	}
-
 	static void Lobby()
 	{
 		Application.LoadLevel("Lobby");
@@ -36,10 +30,10 @@ public class LobbyTests
 		Assert.NotNull(Ui<UISprite>("Lobby/Stage2/Lock"));
 		Assert.Equal("5/30", Ui<UILabel>("Lobby/Stage0/Stars").text);
 		Assert.Equal("0/30", Ui<UILabel>("Lobby/Stage2/Stars").text);
-		Tap("Lobby/Stage2");
+		Player.Tap("Lobby/Stage2");
 		Assert.Equal("Stage is locked", Message());
 		Assert.Null(Ui("SelectLevel(Clone)"));
-		Tap("Lobby/Stage1");
+		Player.Tap("Lobby/Stage1");
 		Assert.Equal(1, SHDataShare.Instance.stageIndex);
 		Assert.NotNull(Ui("SelectLevel(Clone)"));
 		SHDataShare.Instance.controlStageType = 1;
@@ -59,7 +53,7 @@ public class LobbyTests
 		SHUtility.unlockLevel(0, 1);
 		SHUtility.unlockLevel(0, 2);
 		Lobby();
-		Tap("Lobby/Stage0");
+		Player.Tap("Lobby/Stage0");
 		string[] Stars(int l) { return new[] { Sprite("SelectLevel(Clone)/L" + l + "/S1"), Sprite("SelectLevel(Clone)/L" + l + "/S2"), Sprite("SelectLevel(Clone)/L" + l + "/S3") }; }
 		Assert.Equal(new[] { "star1", "star1", "star1" }, Stars(0));
 		Assert.Equal(new[] { "star1", "star1", "star2" }, Stars(1));
@@ -69,9 +63,9 @@ public class LobbyTests
 		Assert.Null(Ui<UISprite>("SelectLevel(Clone)/L3/N1"));
 		Assert.Equal("z1", Sprite("SelectLevel(Clone)/Name"));
 		Assert.Same(Resources.Load("Backgrounds/SD/stage_a1", typeof(Texture2D)), Ui<UITexture>("SelectLevel(Clone)/Bg").mainTexture);
-		Tap("SelectLevel(Clone)/L3");
+		Player.Tap("SelectLevel(Clone)/L3");
 		Assert.Equal("Please complete the former task first.", Message());
-		Tap("SelectLevel(Clone)/L2");
+		Player.Tap("SelectLevel(Clone)/L2");
 		Assert.Equal(2, SHDataShare.Instance.levelIndex);
 		Assert.NotNull(Ui("SelectPlane(Clone)"));
 		Screen.SetResolution(1920, 1280, true);
@@ -88,8 +82,8 @@ public class LobbyTests
 		foreach (int l in new[] { 0, 1, 2 }) SHUtility.setLevelStar(0, l, 3);
 		SHUtility.setLevelStar(0, 3, 1);
 		Lobby();
-		Tap("Lobby/Stage0");
-		Tap("SelectLevel(Clone)/L0");
+		Player.Tap("Lobby/Stage0");
+		Player.Tap("SelectLevel(Clone)/L0");
 		string h = "SelectPlane(Clone)/Drag/Pages/P1/";
 		Assert.Equal(SHConstant.SpeedValue[1], Ui<UISlider>(h + "H2/SB").value);
 		Assert.Equal(SHConstant.ControlValue[0], Ui<UISlider>(h + "H1/CB").value);
@@ -100,29 +94,29 @@ public class LobbyTests
 		Assert.Equal("plane_03_1", Sprite(h + "H3"));
 		Assert.NotNull(Ui(h + "H1/Check"));
 		Assert.Null(Ui(h + "H2/Check"));
-		Tap(h + "H3");
+		Player.Tap(h + "H3");
 		Assert.Equal("At least 20 stars are needed to unlock this helicopter!", Message());
 		Assert.Null(Ui(h + "H3/Check"));
-		Tap(h + "H2");
+		Player.Tap(h + "H2");
 		Assert.Null(Ui(h + "H1/Check"));
 		Assert.NotNull(Ui(h + "H2/Check"));
 		Assert.Equal(2, PlayerPrefs.GetInt("kSelectPlane"));
 		string p = "SelectPlane(Clone)/";
 		Assert.Null(Ui(p + "Left"));
 		Assert.Equal("dian2", Sprite(p + "Dot1"));
-		Tap(p + "Right", 100);
+		Player.Tap(p + "Right", 100);
 		Assert.Null(Ui(p + "Right"));
 		Assert.Equal(new[] { "dian1", "dian2" }, new[] { Sprite(p + "Dot1"), Sprite(p + "Dot2") });
-		Tap(p + "Left", 100);
+		Player.Tap(p + "Left", 100);
 		Assert.NotNull(Ui(p + "Right"));
 		Assert.Null(Ui(p + "Left"));
-		Tap(p + "Close", 50);
+		Player.Tap(p + "Close", 50);
 		Assert.Null(Ui("SelectPlane(Clone)"));
 		Assert.NotNull(Ui("SelectLevel(Clone)"));
 		PlayerPrefs.SetInt("kSelectPlane", 4);
-		Tap("SelectLevel(Clone)/L0", 100);
+		Player.Tap("SelectLevel(Clone)/L0", 100);
 		Assert.Null(Ui(p + "Right"));
-		Tap(p + "Drive", 3);
+		Player.Tap(p + "Drive", 3);
 		Assert.False(SHDataShare.Instance.isEditMode);
 		Assert.Equal("Scene0", Application.loadedLevelName);
 	}
