@@ -69,7 +69,8 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			s_values.Clear();
-			s_loaded = false;
+			// empty now: never read a file another process may be writing meanwhile
+			s_loaded = true;
 			if (File.Exists(FilePath))
 				File.Delete(FilePath);
 		}
