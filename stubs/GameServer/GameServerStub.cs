@@ -104,9 +104,10 @@ namespace GameServer
 				}
 				catch (Exception)
 				{
-					ctx.Response.StatusCode = 500;
+					try { ctx.Response.StatusCode = 500; } catch (Exception) { }
 				}
-				ctx.Response.Close();
+				// stopped mid-request: the response is gone
+				try { ctx.Response.Close(); } catch (Exception) { }
 			}
 		}
 
