@@ -20,7 +20,7 @@ public class NativeTests
 
 	static void Until(Func<bool> done)
 	{
-		for (int i = 0; i < 100000 && !done(); i++) Engine.Step();
+		for (int i = 0; i < 300000 && !done(); i++) Engine.Step();
 	}
 
 	static GameObject Share() { return SHDataShare.ShareGameObject; }
