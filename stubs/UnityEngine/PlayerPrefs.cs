@@ -69,7 +69,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			s_values.Clear();
-			// empty now: never read a file another process may be writing meanwhile
 			s_loaded = true;
 			if (File.Exists(FilePath))
 				File.Delete(FilePath);
