@@ -2,10 +2,12 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// The lobby: three stage cards, StageInit, LobbyUIInit with its reference atlases, coin and gem labels.
+	// The lobby: SHAppInit, three stage cards, StageInit, LobbyUIInit with its reference atlases, coin and gem labels.
 	// Built inactive so that every field is bound before Awake/OnEnable, as a scene's are.
 	public static void BuildLobby()
 	{
+		// the app's start-up (language, native parts, banner, reminder, login); it runs once
+		new GameObject("AppInit").AddComponent<SHAppInit>();
 		GameObject lobby = LobbyNode(BuildUIRoot(), "Lobby");
 		lobby.SetActive(false);
 		lobby.AddComponent<UIPanel>();

@@ -153,7 +153,6 @@ public class LobbyTests
 		Lobby();
 		Assert.Equal("1234", Ui<UILabel>("Lobby/Coins").text);
 		Assert.Equal("20", Ui<UILabel>("Lobby/Gems").text);
-		SHDataShare.ShareGameObject.AddComponent<DDAD>();
 		GameObject.Find("Share Game object").SendMessage("giftsFromTJ", "5");
 		Assert.Equal("25", Ui<UILabel>("Lobby/Gems").text);
 		SHUserGame saved;
