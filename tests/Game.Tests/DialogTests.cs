@@ -131,13 +131,7 @@ public class DialogTests
 	static GameObject Find(string name) { return GameObject.Find(name + "(Clone)"); }
 	static SHDataShare Share { get { return SHDataShare.Instance; } }
 
-	static void Play(int stage, int level)
-	{
-		(Share.stageIndex, Share.levelIndex, Share.isEditMode) = (stage, level, false);
-		PlayerPrefs.SetInt("kSelectPlane", 2);
-		SHUtility.LoadScene("Scene" + stage);
-		Engine.Step(2);
-	}
+	static void Play(int stage, int level) { LevelTests.Play(stage, level, 2); }
 
 	// Taps the button and checks that the scene was (re)loaded.
 	static void Loads(GameObject dlg, string button, string scene)

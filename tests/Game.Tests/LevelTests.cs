@@ -8,7 +8,7 @@ public class LevelTests
 	public LevelTests() { TestHost.Reset(); Scenes.RegisterAll(); }
 
 	// Drive's path: the chosen level and helicopter, out of edit mode, through the loading scene.
-	static GameManager Play(int stage, int level, int heli)
+	internal static GameManager Play(int stage, int level, int heli)
 	{
 		PlayerPrefs.SetInt("kSelectPlane", heli);
 		SHDataShare.Instance.stageIndex = stage;
