@@ -120,7 +120,7 @@ public class DialogTests
 		slider.value = 0.8f;
 		Assert.Equal(0.8f, PlayerPrefs.GetFloat("kSensitivity"));
 		Tap(dlg, "Contact");
-		Assert.Equal("mailto:support@studio.example?subject=Helicopter%20Flight%20(android%20v1.0)%20Suggestion", Application.openedURLs.Single());
+		Assert.Equal("mailto:support@studio.example?subject=Helicopter%20(android%20v1.0)%20Suggestion", Application.openedURLs.Single());
 		Tap(dlg, "Close");
 		Engine.Step();
 		Assert.Equal(new[] { SettingButton.Close }, got);
