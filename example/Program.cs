@@ -9,6 +9,7 @@ public static class Program
 {
 	static string scene = "";
 	static GameState state;
+	static bool descend;
 
 	public static int Main(string[] args)
 	{
@@ -60,10 +61,15 @@ public static class Program
 		case GameState.HintHalo:
 		case GameState.HintCamera: Player.Touch(); break;
 		case GameState.Playing:
-			Transform target = gm.currentTarget != null ? gm.currentTarget.transform : null;
-			if (target != null && target.tag == "LandPosition") Player.Land(gm, target.position.z);
-			else if (target != null) Player.Fly(target.position.y, target.position.z + 5, () => false, 1);
-			else Player.Fly(10, 0, () => false, 1);
+			// Through each halo; to the pad a little higher (the last hint comes there), then down once over it.
+			Vector3 to = gm.currentTarget != null ? gm.currentTarget.transform.position : new Vector3(0, 10, 0);
+			if (gm.currentTarget == null || gm.currentTarget.tag != "LandPosition") Player.Fly(to.y, to.z + 5, () => false, 1);
+			else
+			{
+				Rigidbody heli = GameObject.FindGameObjectWithTag("CurrentHelicopter").rigidbody;
+				descend |= Mathf.Abs(heli.position.z - to.z) < 1 && heli.velocity.magnitude < 1;
+				Player.Fly(descend ? 0 : 12, to.z, () => false, 1);
+			}
 			break;
 		default: Engine.Step(); break;
 		}
