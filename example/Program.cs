@@ -13,6 +13,13 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
+		// "server [port]": the game-server stand-in on its own, until the process is stopped.
+		if (args.Length > 0 && args[0] == "server")
+		{
+			GameServerStub alone = GameServerStub.Start(args.Length > 1 ? int.Parse(args[1]) : 0);
+			Console.WriteLine("game server stand-in on " + alone.Url);
+			System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+		}
 		using (GameServerStub server = GameServerStub.Start())
 		{
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
