@@ -545,8 +545,7 @@ public class GameManager : MonoBehaviour {
 		}
 		else if(button == ResultButton.Restart)
 		{
-			Debug.Log(">>>reset game");
-			SHUtility.LoadScene("Scene" + SHDataShare.Instance.stageIndex);
+			PauseDidCloseWithButtonCallback(PauseButton.Restart);
 		}
 		else if(button == ResultButton.Stage)
 		{
