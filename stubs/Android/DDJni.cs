@@ -76,11 +76,6 @@ namespace com.cocos2d
 			if (confirm) UnitySendMessage(UnityObject, "confirmExitApplicatonMsg", string.Empty);
 		}
 
-		public static void CloseMessageDialog()
-		{
-			if (MessageDialogs.Count > 0) MessageDialogs.RemoveAt(0);
-		}
-
 		internal static string Setting(string name, string fallback)
 		{
 			string v = Environment.GetEnvironmentVariable(name);

@@ -80,40 +80,22 @@ public class UISlider : MonoBehaviour
 	}
 }
 
-// Shows normalSprite, pressedSprite while pressed, disabledSprite when not enabled, on target.
+// Shows normalSprite, hoverSprite while hovered, pressedSprite while pressed, on target.
 public class UIImageButton : MonoBehaviour
 {
 	public UISprite target;
 	public string normalSprite;
 	public string hoverSprite;
 	public string pressedSprite;
-	public string disabledSprite;
-	bool mEnabled = true;
-
-	public bool isEnabled
-	{
-		get { return mEnabled; }
-		set
-		{
-			mEnabled = value;
-			SetSprite(value ? normalSprite : disabledSprite);
-		}
-	}
 
 	void OnHover(bool isOver)
 	{
-		if (mEnabled)
-		{
-			SetSprite(isOver ? hoverSprite : normalSprite);
-		}
+		SetSprite(isOver ? hoverSprite : normalSprite);
 	}
 
 	void OnPress(bool pressed)
 	{
-		if (mEnabled)
-		{
-			SetSprite(pressed ? pressedSprite : normalSprite);
-		}
+		SetSprite(pressed ? pressedSprite : normalSprite);
 	}
 
 	void SetSprite(string spriteName)
@@ -133,25 +115,10 @@ public class UIScrollBar : MonoBehaviour
 	public Direction direction = Direction.Horizontal;
 }
 
-// Reposition puts the children one cell apart, in a row or a column, in child order.
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-
-	public void Reposition()
-	{
-		Transform t = transform;
-		for (int i = 0; i < t.childCount; i++)
-		{
-			Transform child = t.GetChild(i);
-			float z = child.localPosition.z;
-			child.localPosition = (arrangement == Arrangement.Horizontal) ? new Vector3(cellWidth * i, 0f, z) : new Vector3(0f, -cellHeight * i, z);
-		}
-	}
 }
 
 // The UI camera's event component; the host sends the touch events (OnPress/OnDrag/OnClick) itself.

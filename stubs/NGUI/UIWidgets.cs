@@ -18,13 +18,11 @@ public class UIWidget : MonoBehaviour
 public class UILabel : UIWidget
 {
 	public string text = "";
-	public UIFont font;
 	public UIFont.SymbolStyle symbolStyle = UIFont.SymbolStyle.Uncolored;
 }
 
 public class UISprite : UIWidget
 {
-	public UIAtlas atlas;
 	public string spriteName;
 	float mFillAmount = 1f;
 

@@ -32,7 +32,6 @@ namespace UnityEngine
 			public MonoBehaviour target;
 			public string method;
 			public double time;
-			public float rate;
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
@@ -102,8 +101,7 @@ namespace UnityEngine
 			foreach (Invocation inv in invokes.ToArray())
 			{
 				if (!invokes.Contains(inv) || Time.timeAsDouble < inv.time) continue;
-				if (inv.rate > 0f) inv.time += inv.rate;
-				else invokes.Remove(inv);
+				invokes.Remove(inv);
 				if (inv.target) Message(inv.target, inv.method);
 			}
 			invokes.RemoveAll(inv => !inv.target);
@@ -144,7 +142,7 @@ namespace UnityEngine
 				Message(b, "Awake");
 				active = !b.m_dying && !b.m_destroyed && go.activeInHierarchy;
 			}
-			if (!active) StopCoroutines(b, c => true);
+			if (!active) StopCoroutines(b);
 			bool on = active && b.m_enabled;
 			if (on == b.m_on) return;
 			b.m_on = on;
@@ -300,7 +298,7 @@ namespace UnityEngine
 
 		static void Run(MonoBehaviour b, object result)
 		{
-			if (result is IEnumerator && (object)b != null) StartCoroutine(b, (IEnumerator)result, null);
+			if (result is IEnumerator && (object)b != null) StartCoroutine(b, (IEnumerator)result);
 		}
 
 		internal static object Call(MethodInfo m, object target, object[] args)
@@ -332,25 +330,25 @@ namespace UnityEngine
 
 		// ---- invokes ----
 
-		internal static void AddInvoke(MonoBehaviour b, string method, float time, float rate)
+		internal static void AddInvoke(MonoBehaviour b, string method, float time)
 		{
-			invokes.Add(new Invocation { target = b, method = method, time = Time.Due(time), rate = rate });
+			invokes.Add(new Invocation { target = b, method = method, time = Time.Due(time) });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour b, string method)
 		{
-			invokes.RemoveAll(i => i.target == b && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.target == b && i.method == method);
 		}
 
 		internal static bool IsInvoking(MonoBehaviour b, string method)
 		{
-			return invokes.Exists(i => i.target == b && (method == null || i.method == method));
+			return invokes.Exists(i => i.target == b && i.method == method);
 		}
 
 		// ---- coroutines ----
 
 		// Runs the routine to its first yield now, like Unity; resumed after Update of later frames.
-		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!b.m_gameObject.activeInHierarchy)
@@ -358,16 +356,16 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + b.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { m_owner = b, m_routine = routine, m_method = method };
+			Coroutine co = new Coroutine { m_owner = b, m_routine = routine };
 			coroutines.Add(co);
 			Resume(co);
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour b, Predicate<Coroutine> which)
+		internal static void StopCoroutines(MonoBehaviour b)
 		{
 			foreach (Coroutine c in coroutines)
-				if (c.m_owner == b && which(c)) c.m_done = true;
+				if (c.m_owner == b) c.m_done = true;
 		}
 
 		static bool Ready(Coroutine co)
@@ -402,7 +400,7 @@ namespace UnityEngine
 				return;
 			}
 			object w = co.m_routine.Current;
-			if (w is IEnumerator) w = StartCoroutine(co.m_owner, (IEnumerator)w, null);
+			if (w is IEnumerator) w = StartCoroutine(co.m_owner, (IEnumerator)w);
 			co.m_wait = w;
 			if (w is WaitForSeconds) co.m_until = Time.Due(((WaitForSeconds)w).m_seconds);
 		}

@@ -29,19 +29,16 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_transform; } }
-		public GameObject gameObject { get { return this; } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public bool activeSelf { get { return m_activeSelf; } }
 		public bool activeInHierarchy
 		{
 			get { return m_activeSelf && ((object)m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -49,8 +46,6 @@ namespace UnityEngine
 			m_activeSelf = value;
 			Engine.RefreshTree(this);
 		}
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -92,60 +87,28 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components)
-				if (c.GetType().Name == type) return c;
-			return null;
-		}
-
 		public Component[] GetComponents(Type type) { return m_components.FindAll(c => type.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T>() where T : Component { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c); }
 
 		// The object itself is always searched; children only when active (or includeInactive).
-		void Collect(Type type, bool includeInactive, List<Component> into, bool first)
+		void Collect(Type type, bool includeInactive, List<Component> into)
 		{
 			foreach (Component c in m_components)
-			{
 				if (type.IsInstanceOfType(c)) into.Add(c);
-				if (first && into.Count > 0) return;
-			}
 			foreach (Transform ch in m_transform.m_children.ToArray())
-			{
-				if (includeInactive || ch.gameObject.m_activeSelf) ch.gameObject.Collect(type, includeInactive, into, first);
-				if (first && into.Count > 0) return;
-			}
+				if (includeInactive || ch.gameObject.m_activeSelf) ch.gameObject.Collect(type, includeInactive, into);
 		}
 
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			List<Component> list = new List<Component>();
-			Collect(type, includeInactive, list, false);
+			Collect(type, includeInactive, list);
 			return list.ToArray();
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
 		{
 			return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)c);
-		}
-
-		public Component GetComponentInChildren(Type type, bool includeInactive = false)
-		{
-			List<Component> list = new List<Component>();
-			Collect(type, includeInactive, list, true);
-			return list.Count > 0 ? list[0] : null;
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive = false) where T : Component { return (T)GetComponentInChildren(typeof(T), includeInactive); }
-
-		public T GetComponentInParent<T>() where T : Component
-		{
-			for (Transform t = m_transform; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return null;
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -158,28 +121,13 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+		public void BroadcastMessage(string methodName, object parameter)
 		{
 			bool got = false;
 			foreach (Component c in GetComponentsInChildren(typeof(MonoBehaviour)))
 				got |= c.gameObject.activeInHierarchy && Engine.Send(c, methodName, parameter);
-			if (!got && options == SendMessageOptions.RequireReceiver)
+			if (!got)
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool got = false;
-			for (Transform t = m_transform; t != null; t = t.parent)
-				got |= t.gameObject.Deliver(methodName, value);
-			if (!got && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
 		// Every MonoBehaviour of an active object gets the message, enabled or not.
@@ -213,8 +161,6 @@ namespace UnityEngine
 				if (go.tag == tag && !go.m_destroyed && go.activeInHierarchy) return go;
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{

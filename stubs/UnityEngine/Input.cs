@@ -41,9 +41,6 @@ namespace UnityEngine
 		static readonly Dictionary<KeyCode, int> s_keys = new Dictionary<KeyCode, int>();
 
 		public static int touchCount { get { return s_touches.Length; } }
-		public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
-		public static Vector3 acceleration { get { return Vector3.zero; } }
-		public static bool multiTouchEnabled = true;
 
 		public static Touch GetTouch(int index)
 		{
@@ -62,18 +59,13 @@ namespace UnityEngine
 			s_keys.Clear();
 		}
 
-		static bool DownAt(KeyCode key, int frame)
+		public static bool GetKeyDown(KeyCode key)
 		{
 			int f;
-			return s_keys.TryGetValue(key, out f) && f == frame;
+			return s_keys.TryGetValue(key, out f) && f == Time.frameCount;
 		}
 
-		public static bool GetKeyDown(KeyCode key) { return DownAt(key, Time.frameCount); }
-		public static bool GetKey(KeyCode key) { return DownAt(key, Time.frameCount); }
-		public static bool GetKeyUp(KeyCode key) { return DownAt(key, Time.frameCount - 1); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(ToKey(name)); }
-		public static bool GetKey(string name) { return GetKey(ToKey(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(ToKey(name)); }
 
 		static KeyCode ToKey(string name)
 		{
@@ -84,12 +76,5 @@ namespace UnityEngine
 				throw new ArgumentException("Input Key named: " + name + " is unknown");
 			return k;
 		}
-
-		// The mouse follows the first touch, as Unity simulates it on a phone.
-		public static Vector3 mousePosition { get { return s_touches.Length > 0 ? (Vector3)s_touches[0].position : Vector3.zero; } }
-		public static bool GetMouseButton(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase != TouchPhase.Ended && s_touches[0].phase != TouchPhase.Canceled; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase == TouchPhase.Began; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase == TouchPhase.Ended; }
-		public static float GetAxis(string axisName) { return 0f; }
 	}
 }

@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask mask) { return mask.value; }
 		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
 		public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(s_names, layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Length ? s_names[layer] : ""; }
 	}
 
 	public class Rigidbody : Component
@@ -41,8 +40,6 @@ namespace UnityEngine
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void MovePosition(Vector3 position) { this.position = position; }
-		public void MoveRotation(Quaternion rotation) { this.rotation = rotation; }
 
 		// Every mode is a per-second rate applied over the next fixed step (Δv = f·Δt); Force and Impulse divide by mass.
 		float Scale(ForceMode mode) { return mode == ForceMode.Force || mode == ForceMode.Impulse ? 1f / mass : 1f; }
@@ -134,8 +131,6 @@ namespace UnityEngine
 		public Vector3 center;
 		public float radius = 0.5f;
 		public float suspensionDistance = 0.1f;
-		public float motorTorque;
-		public float brakeTorque;
 		public float steerAngle;
 		public bool isGrounded { get; internal set; }
 		public override Bounds bounds { get { return WorldBox(center - Vector3.up * suspensionDistance * 0.5f, new Vector3(radius * 2f, radius * 2f + suspensionDistance, radius * 2f)); } }
@@ -155,8 +150,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody;
 		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts = new ContactPoint[0];
-		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public struct RaycastHit
@@ -165,8 +158,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics

@@ -9,11 +9,9 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
-		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
-		public float depth;
 		public int cullingMask = -1;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
@@ -39,13 +37,6 @@ namespace UnityEngine
 			float k = UnitsPerPixel;
 			return transform.position + new Vector3((position.x - Screen.width * 0.5f) * k, (position.y - Screen.height * 0.5f) * k, position.z);
 		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			float k = UnitsPerPixel;
-			Vector3 d = position - transform.position;
-			return new Vector3(d.x / k + Screen.width * 0.5f, d.y / k + Screen.height * 0.5f, d.z);
-		}
 	}
 
 	public class Renderer : Component
@@ -54,7 +45,6 @@ namespace UnityEngine
 		Material m_shared;
 
 		public Material sharedMaterial { get { return m_shared; } set { m_shared = value; } }
-		public Material[] sharedMaterials { get { return m_shared == null ? new Material[0] : new[] { m_shared }; } set { m_shared = value != null && value.Length > 0 ? value[0] : null; } }
 
 		// Like Unity, .material gives this renderer its own copy of the shared material on first use.
 		public Material material
@@ -67,8 +57,6 @@ namespace UnityEngine
 			}
 			set { m_shared = value; }
 		}
-
-		public Material[] materials { get { return new[] { material }; } set { sharedMaterials = value; } }
 	}
 
 	public class MeshRenderer : Renderer
@@ -85,9 +73,7 @@ namespace UnityEngine
 		internal Renderer owner;
 		public Shader shader;
 		readonly Dictionary<string, Color> m_colors = new Dictionary<string, Color>();
-		readonly Dictionary<string, Texture> m_textures = new Dictionary<string, Texture>();
 		readonly Dictionary<string, Vector2> m_offsets = new Dictionary<string, Vector2>();
-		readonly Dictionary<string, Vector2> m_scales = new Dictionary<string, Vector2>();
 
 		public Material(Shader shader) { this.shader = shader; name = "Material"; }
 
@@ -97,9 +83,7 @@ namespace UnityEngine
 			name = source.name + " (Instance)";
 			shader = source.shader;
 			m_colors = new Dictionary<string, Color>(source.m_colors);
-			m_textures = new Dictionary<string, Texture>(source.m_textures);
 			m_offsets = new Dictionary<string, Vector2>(source.m_offsets);
-			m_scales = new Dictionary<string, Vector2>(source.m_scales);
 		}
 
 		static T Get<T>(Dictionary<string, T> d, string key, T defaultValue)
@@ -109,18 +93,12 @@ namespace UnityEngine
 		}
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
 		public Color GetColor(string propertyName) { return Get(m_colors, propertyName, Color.white); }
 		public void SetColor(string propertyName, Color color) { m_colors[propertyName] = color; }
-		public Texture GetTexture(string propertyName) { return Get(m_textures, propertyName, null); }
-		public void SetTexture(string propertyName, Texture texture) { m_textures[propertyName] = texture; }
 		public Vector2 GetTextureOffset(string propertyName) { return Get(m_offsets, propertyName, Vector2.zero); }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { m_offsets[propertyName] = offset; }
-		public Vector2 GetTextureScale(string propertyName) { return Get(m_scales, propertyName, Vector2.one); }
-		public void SetTextureScale(string propertyName, Vector2 scale) { m_scales[propertyName] = scale; }
 	}
 
 	public class Texture : Object
@@ -149,8 +127,6 @@ namespace UnityEngine
 			m_png = (byte[])data.Clone();
 			return true;
 		}
-
-		public void Apply() { }
 
 		public byte[] EncodeToPNG()
 		{

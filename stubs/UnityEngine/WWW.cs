@@ -4,15 +4,13 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-		readonly CancellationTokenSource m_cancel = new CancellationTokenSource();
 		volatile bool m_done;
 		Task m_task;
 		byte[] m_bytes = new byte[0];
@@ -21,10 +19,8 @@ namespace UnityEngine
 		// Waits up to 1 s for a reply in flight, so a host stepping frames sees a local server's reply on the next frame.
 		public bool isDone { get { if (!m_done) m_task.Wait(1000); return m_done; } }
 		public string error { get; private set; }
-		public byte[] bytes { get { return m_bytes; } }
 		public string text { get { return Encoding.UTF8.GetString(m_bytes); } }
 
-		public WWW(string url) : this(url, (byte[])null, null) { }
 		public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
@@ -50,7 +46,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				using (HttpResponseMessage response = await s_client.SendAsync(request, m_cancel.Token))
+				using (HttpResponseMessage response = await s_client.SendAsync(request))
 				{
 					m_bytes = await response.Content.ReadAsByteArrayAsync();
 					if (!response.IsSuccessStatusCode)
@@ -87,7 +83,5 @@ namespace UnityEngine
 			}
 			return sb.ToString();
 		}
-
-		public void Dispose() { m_cancel.Cancel(); }
 	}
 }
