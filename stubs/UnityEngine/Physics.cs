@@ -236,6 +236,10 @@ namespace UnityEngine
 				owner[c] = c.attachedRigidbody;
 				if (c is WheelCollider) ((WheelCollider)c).isGrounded = false;
 			}
+			// A body's index, and the bounds of colliders met: a collider met as "other" has not moved yet this step.
+			Dictionary<Rigidbody, int> index = new Dictionary<Rigidbody, int>(ReferenceEqualityComparer.Instance);
+			for (int k = 0; k < bodies.Count; k++) index[bodies[k]] = k;
+			Dictionary<Collider, Bounds> met = new Dictionary<Collider, Bounds>(ReferenceEqualityComparer.Instance);
 			Dictionary<(int, int), Contact> now = new Dictionary<(int, int), Contact>();
 			List<Contact> entered = new List<Contact>();
 			for (int k = 0; k < bodies.Count; k++)
@@ -248,8 +252,10 @@ namespace UnityEngine
 					foreach (Collider o in all)
 					{
 						Rigidbody ob = owner[o];
-						if ((object)ob == body || (ob != null && bodies.IndexOf(ob) >= 0 && bodies.IndexOf(ob) < k)) continue;
-						Bounds a = c.bounds, b = o.bounds;
+						int j;
+						if ((object)ob == body || (ob != null && index.TryGetValue(ob, out j) && j < k)) continue;
+						Bounds a = c.bounds, b;
+						if (!met.TryGetValue(o, out b)) met[o] = b = o.bounds;
 						int axis = 0;
 						float least = float.PositiveInfinity;
 						for (int i = 0; i < 3; i++)
