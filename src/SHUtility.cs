@@ -122,10 +122,11 @@ public class SHUtility
 
 	#region scenes and dialogs
 	/// <summary>
-	/// Opens the "Loading" scene, whose LoadScene component then loads sceneName.
+	/// Opens the "Loading" scene, whose LoadScene component then loads sceneName; the queued dialogs go with the scene.
 	/// </summary>
 	public static void LoadScene(string sceneName)
 	{
+		SHDialogQueue.SendClearUpDialogNotification();
 		SHDataShare.Instance.currentSceneName = sceneName;
 		Application.LoadLevel("Loading");
 	}

@@ -1,4 +1,5 @@
 // Plain stand-in of Unity's engine API (UnityEngine): GameObject (components, activation, find by name/path/tag, messages).
+// A destroyed one throws MissingReferenceException when used, as in Unity; it still compares equal to null.
 using System;
 using System.Collections.Generic;
 
@@ -28,7 +29,7 @@ namespace UnityEngine
 			foreach (Type t in components) AddComponent(t);
 		}
 
-		public Transform transform { get { return m_transform; } }
+		public Transform transform { get { Alive(); return m_transform; } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -40,8 +41,14 @@ namespace UnityEngine
 			get { return m_activeSelf && ((object)m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy); }
 		}
 
+		void Alive()
+		{
+			if (m_destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+		}
+
 		public void SetActive(bool value)
 		{
+			Alive();
 			if (m_activeSelf == value) return;
 			m_activeSelf = value;
 			Engine.RefreshTree(this);
@@ -62,6 +69,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
+			Alive();
 			if (componentType == typeof(Transform)) return m_transform;
 			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
@@ -80,6 +88,7 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type)
 		{
+			Alive();
 			foreach (Component c in m_components)
 				if (type.IsInstanceOfType(c)) return c;
 			return null;
@@ -117,6 +126,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
+			Alive();
 			if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}

@@ -7,6 +7,11 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
+	public class MissingReferenceException : SystemException
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
 	public class Object
 	{
 		static int s_nextId;

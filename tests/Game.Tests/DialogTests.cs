@@ -153,7 +153,14 @@ public class DialogTests
 	[Fact]
 	public void PauseStopsTimeAndSoundResumeRestoresThemAndMenuReachesGameManager()
 	{
-		Play(1, 0);
+		// As a player reaches the level: lobby, stage 2, level 1, Drive (the lobby's dialogs go with its scene).
+		SHUtility.unlockLevel(1, 0);
+		Application.LoadLevel("Lobby");
+		Engine.Step();
+		Player.Tap("Lobby/Stage1", 5);
+		Player.Tap("SelectLevel(Clone)/L0", 5);
+		Player.Tap("SelectPlane(Clone)/Drive", 5);
+		Assert.Equal("Scene1", Application.loadedLevelName);
 		AudioSource heli = GameObject.FindGameObjectWithTag("CurrentHelicopter").audio;
 		heli.volume = 0.7f;
 		Time.timeScale = 0.5f;
@@ -169,11 +176,11 @@ public class DialogTests
 		Engine.Step();
 		Assert.Equal((0.5f, 0.7f), (Time.timeScale, heli.volume));
 		Assert.False(pause);
-		Loads(Pause(), "Bg/Restart", "Scene1");
-		Assert.Equal(1f, Time.timeScale);
 		Loads(Pause(), "Bg/Stage", "Lobby");
 		Assert.Equal((true, 1f), (Find("SelectLevel") != null, Time.timeScale));
 		Play(1, 0);
+		Loads(Pause(), "Bg/Restart", "Scene1");
+		Assert.Equal(1f, Time.timeScale);
 		Loads(Pause(), "Bg/Home", "Lobby");
 		Assert.Equal((false, 1f), (Find("SelectLevel") != null, Time.timeScale));
 	}

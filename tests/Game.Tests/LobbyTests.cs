@@ -11,10 +11,11 @@ public class LobbyTests
 	static string Sprite(string path) { return Ui<UISprite>(path).spriteName; }
 	static string Message() { return Ui<UILabel>("MessageBox(Clone)/Content").text; }
 
+	// As the game opens it: through the loading scene.
 	static void Lobby()
 	{
-		Application.LoadLevel("Lobby");
-		Engine.Step();
+		SHUtility.LoadScene("Lobby");
+		Engine.Step(2);
 	}
 
 	[Fact]
