@@ -168,13 +168,15 @@ public class PlaneInfo : MonoBehaviour {
     }
 
     /// <summary>
-    /// Refreshes whatever the error, then selects this plane only if this card started the buy.
+    /// Refreshes whatever the answer, then selects this plane only if this card started the buy
+    /// and the purchase unlocked it; the buy is over after any answer.
     /// </summary>
     private void PurchaseDidFinishedCallBack(string error, string receipt, string order) {
         Refresh();
-        if (buyId != 0) {
+        if (buyId != 0 && isCarUnlock) {
             SendNotification(planeId);
         }
+        buyId = 0;
     }
 
     void Refresh() {

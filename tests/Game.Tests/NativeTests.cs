@@ -84,37 +84,41 @@ public class NativeTests
 		Assert.Null(GameObject.Find("Loading"));
 	}
 
+	// Helicopter 6 made bought-only as SHConstant.unLockType marks it; its card tapped in the lobby's helicopter select.
 	[Fact]
 	public void UnlockPurchaseNeedsPaymentAndRestoreButtonWithNothingBoughtChangesNothing()
 	{
-		Share().AddComponent<DDIAP>();
-		DDAD.loadAD();
-		int bought = 0, restored = 0;
-		SHIap.purchaseEvent += (e, r, o) => bought++;
-		SHIap.restoreEvent += (e, items) => restored++;
-		SHIap.Instance.StartPurchase(SHConstant.keyIAPUnLock, false);
+		SHConstant.unLockType[5] = -1;
+		Scenes.RegisterAll();
+		Application.LoadLevel("Lobby");
 		Engine.Step();
-		Assert.Equal(1, bought);
+		Player.Tap("Lobby/Stage0", 5);
+		Player.Tap("SelectLevel(Clone)/L0", 5);
+		string h6 = "/UI Root (2D)/Camera/Anchor/SelectPlane(Clone)/Drag/Pages/P2/H6";
+		Player.Tap("SelectPlane(Clone)/Drag/Pages/P1/H1");
+		int restored = 0;
+		SHIap.restoreEvent += (e, items) => restored++;
+		Player.Tap("SelectPlane(Clone)/Drag/Pages/P2/H6");
+		Assert.Contains("startPurchase(" + SHConstant.keyIAPUnLock + ")", AndroidLog.Calls);
 		Assert.Equal(0, PlayerPrefs.GetInt(SHConstant.kUnLock) + PlayerPrefs.GetInt(SHConstant.kNoAD));
+		Assert.NotNull(GameObject.Find(h6 + "/Lock").GetComponent<UISprite>());
+		Assert.Equal(1, PlayerPrefs.GetInt("kSelectPlane"));
 		Assert.True(AndroidLog.BannerLoaded);
 
-		Scenes.BuildUIRoot();
-		new GameObject("Level").AddComponent<LevelInfo>().SendMessage("OnClick");
-		Engine.Step();
-		UnityEngine.Object.FindObjectOfType<PlaneButtonRestore>().SendMessage("OnClick");
-		Engine.Step(2);
+		Player.Tap("SelectPlane(Clone)/Restore", 2);
 		Assert.Contains("restorePurchase()", AndroidLog.Calls);
 		Assert.Equal(1, restored);
 		Assert.Equal(0, PlayerPrefs.GetInt(SHConstant.kUnLock) + PlayerPrefs.GetInt(SHConstant.kNoAD));
 		Assert.True(AndroidLog.BannerLoaded);
 
 		Billing.SetNextPurchasePaid(true);
-		SHIap.Instance.StartPurchase(SHConstant.keyIAPUnLock, false);
-		Engine.Step();
-		Assert.Equal(2, bought);
+		Player.Tap("SelectPlane(Clone)/Drag/Pages/P2/H6");
 		Assert.Equal(1, PlayerPrefs.GetInt(SHConstant.kUnLock));
 		Assert.Equal(1, PlayerPrefs.GetInt(SHConstant.kNoAD));
 		Assert.False(AndroidLog.BannerLoaded);
+		Assert.Null(GameObject.Find(h6 + "/Lock").GetComponent<UISprite>());
+		Assert.Equal(6, PlayerPrefs.GetInt("kSelectPlane"));
+		Assert.True(GameObject.Find(h6 + "/Check").activeSelf);
 	}
 
 	[Fact]
