@@ -48,6 +48,7 @@ public class SHTypewriterEffect : MonoBehaviour
     public void FinishTypewriter() {
         // Needs Update to have run once, since mLabel and mText are only set there.
         mLabel.text = mText;
+        mOffset = mText.Length;
         Destroy(this);
     }
 

@@ -121,6 +121,13 @@ public class EffectTests
 		Assert.Equal(8, shown.Count);
 		Assert.InRange(shown[1] - shown[0], 5, 6);
 		Assert.InRange(shown[3] - shown[2], 20, 21);
+		// Finished by a tap in a frame where the next character is due before the effect's Update.
+		typed.text = "Push the right stick up, then land on the pad.";
+		typer = typed.gameObject.AddComponent<SHTypewriterEffect>();
+		Engine.Step(6);
+		typer.FinishTypewriter();
+		Engine.Step();
+		Assert.Equal("Push the right stick up, then land on the pad.", typed.text);
 	}
 
 	[Fact]
