@@ -52,13 +52,10 @@ public class EventDelegate
 
 public class UISlider : MonoBehaviour
 {
-	// The slider whose onChange is running.
-	public static UISlider current;
-
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	float mValue = 1f;
 
-	// 0..1; a change runs onChange with current set to this slider.
+	// 0..1; a change runs onChange.
 	public float value
 	{
 		get { return mValue; }
@@ -70,42 +67,14 @@ public class UISlider : MonoBehaviour
 				return;
 			}
 			mValue = v;
-			if (current == null)
-			{
-				current = this;
-				EventDelegate.Execute(onChange);
-				current = null;
-			}
+			EventDelegate.Execute(onChange);
 		}
 	}
 }
 
-// Shows normalSprite, hoverSprite while hovered, pressedSprite while pressed, on target.
+// The scripts only hold and look up image buttons.
 public class UIImageButton : MonoBehaviour
 {
-	public UISprite target;
-	public string normalSprite;
-	public string hoverSprite;
-	public string pressedSprite;
-
-	void OnHover(bool isOver)
-	{
-		SetSprite(isOver ? hoverSprite : normalSprite);
-	}
-
-	void OnPress(bool pressed)
-	{
-		SetSprite(pressed ? pressedSprite : normalSprite);
-	}
-
-	void SetSprite(string spriteName)
-	{
-		UISprite sprite = (target != null) ? target : GetComponent<UISprite>();
-		if (sprite != null && !string.IsNullOrEmpty(spriteName))
-		{
-			sprite.spriteName = spriteName;
-		}
-	}
 }
 
 public class UIScrollBar : MonoBehaviour
