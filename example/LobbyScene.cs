@@ -1,8 +1,8 @@
 using UnityEngine;
 
+// The lobby: SHAppInit, three stage cards, StageInit, LobbyUIInit with its reference atlases, coin and gem labels.
 public static partial class Scenes
 {
-	// The lobby: SHAppInit, three stage cards, StageInit, LobbyUIInit with its reference atlases, coin and gem labels.
 	// Built inactive so that every field is bound before Awake/OnEnable, as a scene's are.
 	public static void BuildLobby()
 	{
