@@ -143,7 +143,7 @@ namespace UnityEngine
 		// Every MonoBehaviour of an active object gets the message, enabled or not.
 		bool Deliver(string methodName, object value)
 		{
-			if (m_destroyed || m_asset || !activeInHierarchy) return false;
+			if (m_asset || !activeInHierarchy) return false;
 			bool got = false;
 			foreach (Component c in m_components.ToArray())
 				if (c is MonoBehaviour) got |= Engine.Send(c, methodName, value);

@@ -94,14 +94,15 @@ public class NativeTests
 		Engine.Step();
 		Player.Tap("Lobby/Stage0", 5);
 		Player.Tap("SelectLevel(Clone)/L0", 5);
-		string h6 = "/UI Root (2D)/Camera/Anchor/SelectPlane(Clone)/Drag/Pages/P2/H6";
+		string h6 = "SelectPlane(Clone)/Drag/Pages/P2/H6";
+		GameObject Card(string part) { return GameObject.Find("/UI Root (2D)/Camera/Anchor/" + h6 + part); }
 		Player.Tap("SelectPlane(Clone)/Drag/Pages/P1/H1");
 		int restored = 0;
 		SHIap.restoreEvent += (e, items) => restored++;
-		Player.Tap("SelectPlane(Clone)/Drag/Pages/P2/H6");
+		Player.Tap(h6);
 		Assert.Contains("startPurchase(" + SHConstant.keyIAPUnLock + ")", AndroidLog.Calls);
 		Assert.Equal(0, PlayerPrefs.GetInt(SHConstant.kUnLock) + PlayerPrefs.GetInt(SHConstant.kNoAD));
-		Assert.NotNull(GameObject.Find(h6 + "/Lock").GetComponent<UISprite>());
+		Assert.NotNull(Card("/Lock").GetComponent<UISprite>());
 		Assert.Equal(1, PlayerPrefs.GetInt("kSelectPlane"));
 		Assert.True(AndroidLog.BannerLoaded);
 
@@ -112,13 +113,13 @@ public class NativeTests
 		Assert.True(AndroidLog.BannerLoaded);
 
 		Billing.SetNextPurchasePaid(true);
-		Player.Tap("SelectPlane(Clone)/Drag/Pages/P2/H6");
+		Player.Tap(h6);
 		Assert.Equal(1, PlayerPrefs.GetInt(SHConstant.kUnLock));
 		Assert.Equal(1, PlayerPrefs.GetInt(SHConstant.kNoAD));
 		Assert.False(AndroidLog.BannerLoaded);
-		Assert.Null(GameObject.Find(h6 + "/Lock").GetComponent<UISprite>());
+		Assert.Null(Card("/Lock").GetComponent<UISprite>());
 		Assert.Equal(6, PlayerPrefs.GetInt("kSelectPlane"));
-		Assert.True(GameObject.Find(h6 + "/Check").activeSelf);
+		Assert.True(Card("/Check").activeSelf);
 	}
 
 	[Fact]
