@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Steers a helicopter from two on-screen joysticks: the left one tilts the body, the right one
-/// sets lift (y) and yaw (x); all forces are applied as velocity changes, so mass plays no part.
+/// sets lift (y) and yaw (x); all forces are applied as accelerations, so mass plays no part.
 /// </summary>
 public class HelicopterControl : MonoBehaviour {
 
@@ -124,15 +124,15 @@ public class HelicopterControl : MonoBehaviour {
 			while (angle > 180.0f) angle -= 360.0f;
 			while (angle < -180.0f) angle += 360.0f;
 			if (Mathf.Abs(angle) > float.Epsilon)
-				rigidbody.AddRelativeTorque(axis * angle * 0.05f, ForceMode.VelocityChange);
+				rigidbody.AddRelativeTorque(axis * angle * 0.05f, ForceMode.Acceleration);
 
 			float horizontal = rightJoystick.axis.x;
 			// A dead zone of 0.3 on the right stick's x keeps small horizontal drift from yawing
 			// the helicopter.
-			rigidbody.AddTorque(Vector3.up * 1.6f * (Mathf.Abs(horizontal) < 0.3f ? 0.0f : horizontal), ForceMode.VelocityChange);
+			rigidbody.AddTorque(Vector3.up * 1.6f * (Mathf.Abs(horizontal) < 0.3f ? 0.0f : horizontal), ForceMode.Acceleration);
 		}
 
-		rigidbody.AddForce(Vector3.up * currentLiftForce, ForceMode.VelocityChange);
+		rigidbody.AddForce(Vector3.up * currentLiftForce, ForceMode.Acceleration);
 
 
 		if (!hasGrounded)
@@ -145,16 +145,16 @@ public class HelicopterControl : MonoBehaviour {
 			float maxRelativeValue = moveDirection.magnitude;
 			moveDirection = moveDirection.normalized * (maxRelativeValue > 1.0f ? 1.0f : maxRelativeValue);
 
-			rigidbody.AddForce(moveDirection * maxMoveForce, ForceMode.VelocityChange);
+			rigidbody.AddForce(moveDirection * maxMoveForce, ForceMode.Acceleration);
 		}
 
 
 		Vector3 deltaVelocity = rigidbody.velocity;
 		// Damping runs last, after lift and thrust, and works against the current velocity, which
 		// caps speed near maxVerticalSpeed and maxHorizontalSpeed.
-		rigidbody.AddForce(deltaVelocity.y * Vector3.down * verticalResistanceFactor, ForceMode.VelocityChange);
+		rigidbody.AddForce(deltaVelocity.y * Vector3.down * verticalResistanceFactor, ForceMode.Acceleration);
 		deltaVelocity.y = 0.0f;
-		rigidbody.AddForce(-deltaVelocity * horizontalResistanceFactor, ForceMode.VelocityChange);
+		rigidbody.AddForce(-deltaVelocity * horizontalResistanceFactor, ForceMode.Acceleration);
 	}
 
 	void OnCollisionEnter(Collision c) {

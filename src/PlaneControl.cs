@@ -179,25 +179,25 @@ public class PlaneControl : MonoBehaviour {
 		float fromFrontForce = tangentResistanceFactor * deltaRelativeVelocityX;
 		float settedFontForce = tangentResistanceFactor * settedPlaneSpeed;
 
-		// Pushes forward speed toward the target with a gain of 0.2 per physics step rather than
+		// Pushes forward speed toward the target with a gain of 0.2 per second rather than
 		// setting it at once.
-		rigidbody.AddRelativeForce(Vector3.forward * (settedFontForce - fromFrontForce), ForceMode.VelocityChange);
+		rigidbody.AddRelativeForce(Vector3.forward * (settedFontForce - fromFrontForce), ForceMode.Acceleration);
 		
 		// Lift grows with speed and cancels gravity fully at speedLaunch; Lerp clamps it above
 		// that.
 		float upForce = Mathf.Lerp(0.0f, -Physics.gravity.y, rigidbody.velocity.magnitude / speedLaunch);
-		rigidbody.AddForce(Vector3.up * upForce, ForceMode.VelocityChange);
+		rigidbody.AddForce(Vector3.up * upForce, ForceMode.Acceleration);
 
 		float fromTopForce = normalResistanceFactor * -deltaRelativeVelocityY;
 		// Damps the velocity along the plane's up axis so it does not sink or rise sideways to its
 		// heading.
-		rigidbody.AddForce(Vector3.up * transform.TransformDirection(Vector3.up * fromTopForce).y, ForceMode.VelocityChange);
+		rigidbody.AddForce(Vector3.up * transform.TransformDirection(Vector3.up * fromTopForce).y, ForceMode.Acceleration);
 
 		if (!isGrounded)
 		{
 			Vector3 steerDirection = Vector3.Cross(Vector3.up, deltaVelocity);
 			float steerValue = relativeSpeed * steerAngularSpeed;
-			rigidbody.AddForce(steerDirection * steerValue * joystick.x, ForceMode.VelocityChange);
+			rigidbody.AddForce(steerDirection * steerValue * joystick.x, ForceMode.Acceleration);
 
 			frontWheel.steerAngle = 0.0f;
 		}

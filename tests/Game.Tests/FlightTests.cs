@@ -68,6 +68,7 @@ public class FlightTests
 		Engine.Step(150);
 		Assert.InRange(t.eulerAngles.x, 15, 25);
 		Assert.True(t.position.z > 30);
+		Assert.InRange(heli.rigidbody.velocity.z, 20, hc.maxHorizontalSpeed);
 		left.SendMessage("OnPress", false);
 		Engine.Step(200);
 
