@@ -72,7 +72,11 @@ public class Joystick : MonoBehaviour {
 		if (isDown)
 		{
 			isPressed = true;
-			touchPosition = Input.GetTouch(UICamera.currentTouchID).position;
+			// The event's ID is the finger's id, not its index in the touch list, and negative for
+			// a mouse button.
+			touchPosition = Input.mousePosition;
+			for (int i = 0; i < Input.touchCount; i++)
+				if (Input.GetTouch(i).fingerId == UICamera.currentTouchID) touchPosition = Input.GetTouch(i).position;
 		}
 		else
 		{

@@ -93,7 +93,7 @@ public class UIGrid : MonoBehaviour
 // The UI camera's event component; the host sends the touch events (OnPress/OnDrag/OnClick) itself.
 public class UICamera : MonoBehaviour
 {
-	// Index (for Input.GetTouch) of the touch that sent the current event.
+	// As NGUI sets it: the fingerId of the touch that sent the current event; -1, -2, -3 for the mouse's buttons.
 	public static int currentTouchID = 0;
 
 	public static int touchCount

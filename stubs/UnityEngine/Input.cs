@@ -41,6 +41,7 @@ namespace UnityEngine
 		static readonly Dictionary<KeyCode, int> s_keys = new Dictionary<KeyCode, int>();
 
 		public static int touchCount { get { return s_touches.Length; } }
+		public static Vector3 mousePosition { get; set; }
 
 		public static Touch GetTouch(int index)
 		{
@@ -57,6 +58,7 @@ namespace UnityEngine
 		{
 			s_touches = new Touch[0];
 			s_keys.Clear();
+			mousePosition = Vector3.zero;
 		}
 
 		public static bool GetKeyDown(KeyCode key)

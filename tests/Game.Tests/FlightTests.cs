@@ -21,10 +21,11 @@ public class FlightTests
 		b.isTrigger = trigger;
 	}
 
-	// Presses the stick and drags its knob to (x, y) of its half size, as a touch on the UI camera does.
+	// Presses the stick and drags its knob to (x, y) of its half size, as a touch on the UI camera does;
+	// another finger rests first in the touch list, so the stick's finger 0 is not at index 0.
 	static void Push(Joystick j, float x, float y)
 	{
-		Input.SetTouches(new Touch(0, new Vector2(480 + 64 * x, 320 + 64 * y), TouchPhase.Moved));
+		Input.SetTouches(new Touch(1, new Vector2(100, 100), TouchPhase.Stationary), new Touch(0, new Vector2(480 + 64 * x, 320 + 64 * y), TouchPhase.Moved));
 		j.SendMessage("OnPress", true);
 	}
 
