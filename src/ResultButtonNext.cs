@@ -8,7 +8,8 @@ public class ResultButtonNext : MonoBehaviour {
     public float delay = 0.8f;
     public event ResultDidCloseWithButton resultEvent;
     void OnClick() {
-        if (delay > 0.0f) {
+        // Invoke runs on scaled time, so a paused game (timeScale 0) reports at once.
+        if (delay > 0.0f && Time.timeScale > 0.0f) {
             // Repeated taps during the delay do not queue a second report.
             if (IsInvoking("DelayClose") == false) {
                 Invoke("DelayClose", delay);

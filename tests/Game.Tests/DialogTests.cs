@@ -215,6 +215,7 @@ public class DialogTests
 		Assert.Equal("**-", stars());
 		Engine.Step(40);
 		Assert.Equal("**-", stars());
+		Time.timeScale = 0f;
 		Tap(res, "Next");
 		Engine.Step(42);
 		Tap(Find("SelectPlane"), "Close");
