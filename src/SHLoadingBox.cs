@@ -27,7 +27,8 @@ public class SHLoadingBox : MonoBehaviour
         // destroyed before a new one is made.
         DestoryLoadingBox();
 
-		Transform taget = GameObject.Find("/UI Root (2D)/Camera/Anchor").transform;
+		GameObject anchor = GameObject.Find("/UI Root (2D)/Camera/Anchor");
+		Transform taget = (null != anchor) ? anchor.transform : null;
 
 		if (null != taget){
 	        GameObject loadingBox = Instantiate(Resources.Load("Prefabs/UI/LoadingBox")) as GameObject;

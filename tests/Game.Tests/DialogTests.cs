@@ -99,6 +99,11 @@ public class DialogTests
 		Assert.True(box && Child(box, "Bg").transform.localPosition.y < 0f);
 		Engine.Step(15);
 		Assert.False(box);
+
+		// A scene without the NGUI anchor shows no box.
+		GameObject.Find("UI Root (2D)").SetActive(false);
+		SHLoadingBox.ShowLoadingBox("Wait", "none");
+		Assert.Null(GameObject.Find(SHLoadingBox.className));
 	}
 
 	[Fact]
