@@ -70,8 +70,8 @@ public class SHUpdateMoney : MonoBehaviour {
 		return value.ToString();
 	}
 	
-	// Use this for initialization
-	void Start () {
+	// Use this for initialization; Awake, so OnEnable's first refresh has the label.
+	void Awake () {
 	    if (null == label) {
 	        label = GetComponent<UILabel>();
 	    }

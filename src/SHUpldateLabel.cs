@@ -5,8 +5,8 @@ public class SHUpldateLabel : MonoBehaviour
     public UILabel label;
     public SHLabelDataSource dataSource;
 
-    // Use this for initialization
-    void Start()
+    // Use this for initialization; Awake, so OnEnable already has the data source.
+    void Awake()
     {
         if (null == label) {
             label = GetComponent<UILabel>();    

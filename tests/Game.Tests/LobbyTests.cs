@@ -129,8 +129,10 @@ public class LobbyTests
 		foreach (GameObject go in new[] { coins, golds })
 		{
 			go.SetActive(false);
+			UILabel label = go.AddComponent<UILabel>();
 			SHUpdateMoney m = go.AddComponent<SHUpdateMoney>();
-			m.label = go.AddComponent<UILabel>();
+			// The coin label is left unassigned, for SHUpdateMoney to find on its object.
+			if (go == golds) m.label = label;
 			m.length = 4;
 			m.valueKey = go == coins ? ValueKey.Coin : ValueKey.Gold;
 		}
@@ -148,8 +150,11 @@ public class LobbyTests
 		Lobby();
 		Assert.Equal("1234", Ui<UILabel>("Lobby/Coins").text);
 		Assert.Equal("20", Ui<UILabel>("Lobby/Gems").text);
+		UILabel found = new GameObject("Found", typeof(UILabel), typeof(SHLabelDataSourceGold), typeof(SHUpldateLabel)).GetComponent<UILabel>();
+		Assert.Equal("20", found.text);
 		GameObject.Find("Share Game object").SendMessage("giftsFromTJ", "5");
 		Assert.Equal("25", Ui<UILabel>("Lobby/Gems").text);
+		Assert.Equal("25", found.text);
 		SHUserGame saved;
 		SHUserGame.deserialize(out saved);
 		Assert.Equal(25UL, saved.Gems);
