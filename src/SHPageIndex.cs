@@ -65,7 +65,7 @@ public class SHPageIndex : MonoBehaviour {
 
 	int GetCurrentPageIndex() {
 	    Vector4 clip = dragScript.panel.clipRange;
-		// Ceiling rounding means any drag past a page's start counts as the next page.
-		return Mathf.CeilToInt((clip.x - firstPageClip.x) / clip.z);
+		// Rounds to the nearest page, so a panel settled a float fraction past a page is still on it.
+		return Mathf.RoundToInt((clip.x - firstPageClip.x) / clip.z);
 	}
 }

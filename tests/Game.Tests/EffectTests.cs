@@ -325,5 +325,9 @@ public class EffectTests
 		Assert.Equal(1920f, drag.panel.clipRange.x);
 		Assert.Equal(-1920f, drag.transform.localPosition.x);
 		Assert.Equal(new[] { "gray", "gray", "white" }, index.pages.Select(p => p.spriteName));
+		// Centering that settles a hair past page 1 is on page 1.
+		drag.MoveRelative(new Vector3(959.99f, 0, 0));
+		center.onFinished();
+		Assert.Equal(new[] { "gray", "white", "gray" }, index.pages.Select(p => p.spriteName));
 	}
 }
