@@ -71,7 +71,8 @@ public class SHTypewriterEffect : MonoBehaviour
 
             // Make the label symbol free
             mLabel.symbolStyle = UIFont.SymbolStyle.None;
-            mText = mLabel.text;
+            // Read once: after a disable and enable the label holds only the typed part.
+            if (mText == null) mText = mLabel.text;
         }
 
         if (mOffset < mText.Length)
@@ -104,14 +105,14 @@ public class SHTypewriterEffect : MonoBehaviour
                 if (ch == '[')
                 {
                     // Search the rest of the label's text
-                    for (int i = 0; i < 20; ++i)
+                    for (int i = 0; i < 20 && mOffset < mText.Length; ++i)
                     {
                         text = mText.Substring(0, mOffset += 1);
                         int closingIndex = text.IndexOf(']', mOffset - 1);
                         if (closingIndex != -1) break;
                     }
                 }
-                else if (ch == '\\') {
+                else if (ch == '\\' && mOffset < mText.Length) {
                     // A backslash is shown together with the next character.
                     text = mText.Substring(0, mOffset += 1);
                 }

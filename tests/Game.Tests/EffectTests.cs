@@ -128,6 +128,14 @@ public class EffectTests
 		typer.FinishTypewriter();
 		Engine.Step();
 		Assert.Equal("Push the right stick up, then land on the pad.", typed.text);
+		// Hidden and shown again mid-typing, it types on to the end.
+		typed.text = "Hold the stick.";
+		typer = typed.gameObject.AddComponent<SHTypewriterEffect>();
+		Engine.Step(6);
+		typed.gameObject.SetActive(false);
+		typed.gameObject.SetActive(true);
+		Engine.Step(100);
+		Assert.Equal("Hold the stick.", typed.text);
 	}
 
 	[Fact]
