@@ -52,7 +52,7 @@ public class PauseInit : MonoBehaviour
 			// Drops from y=100 to y=-50 in local space, 150 units over `time` seconds.
 			iTween.MoveTo (ButtonBgSprite.gameObject, iTween.Hash ("position", toPos, "islocal", true, "time", time,
 				    "ignoretimescale", true,
-				    "easeType", iTween.EaseType.easeOutBounce));
+				    "easeType", moveType));
 		}
 	}
 

@@ -37,7 +37,7 @@ public class ReTryAndNext : MonoBehaviour {
                 "islocal", true,
                 "time", time,
                 "ignoretimescale", true,
-                            "easeType", iTween.EaseType.easeOutBounce));
+                            "easeType", moveType));
         }
 
         if (NextButton != null) {
@@ -49,7 +49,7 @@ public class ReTryAndNext : MonoBehaviour {
                                                         "islocal", true, 
                                                         "time", time,
                                                              "ignoretimescale", true,
-                                                        "easeType", iTween.EaseType.easeOutBounce));
+                                                        "easeType", moveType));
 
             } else {
                 Debug.Log("uuuuuuuu");

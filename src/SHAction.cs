@@ -15,6 +15,7 @@ public class SHAction : MonoBehaviour
 	public float			timeCount;
 	
 	public Vector3			originalPosition;
+	public bool				isLocal;
 	public float			speed;
 	public Vector3			amount;
 	
@@ -41,12 +42,14 @@ public class SHAction : MonoBehaviour
 				noisePosition -= new Vector3(0.5f, 0.5f, 0.5f);
 				noisePosition *= 2.0f;
 				noisePosition.Scale( amount * (1.0f - timeCount/time) );
-				transform.position = originalPosition + noisePosition;
+				if(isLocal) transform.localPosition = originalPosition + noisePosition;
+				else transform.position = originalPosition + noisePosition;
 				
 				timeCount += Time.deltaTime;
 				if(timeCount > time)
 				{
-					transform.position = originalPosition;
+					if(isLocal) transform.localPosition = originalPosition;
+					else transform.position = originalPosition;
 					Destroy(this);
 				}
 			}
@@ -90,7 +93,8 @@ public class SHAction : MonoBehaviour
 		action.type = ActionType.SmoothShakePosition;
 		action.time = time;
 		action.timeCount = 0;
-		action.originalPosition = go.transform.position;
+		action.isLocal = isLocal;
+		action.originalPosition = isLocal ? go.transform.localPosition : go.transform.position;
 		action.speed = speed;
 		action.amount = amount;
 	}

@@ -20,9 +20,8 @@ public class SHPatchScrollbar : MonoBehaviour
             // This is how many whole cells fit in the clip. Example: a 300-high clip with 100-high
             // cells gives 3.
             int a = scrollbar.direction == UIScrollBar.Direction.Vertical ? (int)(clip.w / grid.cellHeight) : (int)(clip.z / grid.cellWidth);
-            // The scrollbar is enabled only when there are at least as many children as visible
-            // cells.
-            scrollbar.enabled = c >= a;
+            // The scrollbar is enabled only when there are more children than visible cells.
+            scrollbar.enabled = c > a;
         }
 	}
 }

@@ -307,8 +307,8 @@ public class EffectTests
 			Engine.Step();
 			return patch.GetComponent<UIScrollBar>().enabled;
 		}
-		Assert.False(Bar(2));
-		Assert.True(Bar(3));
+		Assert.False(Bar(3));
+		Assert.True(Bar(4));
 
 		UIDraggablePanel drag = new GameObject("Pages", typeof(UIPanel)).AddComponent<UIDraggablePanel>();
 		drag.panel.clipRange = new Vector4(0, 0, 960, 640);
