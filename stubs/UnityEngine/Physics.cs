@@ -36,34 +36,31 @@ namespace UnityEngine
 		public bool isKinematic;
 		public RigidbodyConstraints constraints;
 		public Vector3 centerOfMass;
-		internal Vector3 m_force, m_torque, m_velocityChange, m_angularVelocityChange;
+		internal Vector3 m_velocityChange, m_angularVelocityChange;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-		// As Unity documents ForceMode, applied at the next fixed step: Force and Acceleration are per-second rates
-		// (Δv = f·Δt), Impulse and VelocityChange change the velocity at once (Δv = f); Force and Impulse divide by mass.
-		float Scale(ForceMode mode) { return mode == ForceMode.Force || mode == ForceMode.Impulse ? 1f / mass : 1f; }
-		static bool AtOnce(ForceMode mode) { return mode == ForceMode.Impulse || mode == ForceMode.VelocityChange; }
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		// As Unity documents ForceMode, only the resulting velocity change is kept for the next fixed step: Force and
+		// Acceleration act over the step (Δv = f·Δt), Impulse and VelocityChange at once (Δv = f); Force and Impulse divide by mass.
+		Vector3 Change(Vector3 f, ForceMode mode)
 		{
-			if (AtOnce(mode)) m_velocityChange += force * Scale(mode); else m_force += force * Scale(mode);
+			float scale = mode == ForceMode.Force || mode == ForceMode.Impulse ? 1f / mass : 1f;
+			return f * scale * (mode == ForceMode.Force || mode == ForceMode.Acceleration ? Time.fixedDeltaTime : 1f);
 		}
+		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { m_velocityChange += Change(force, mode); }
 		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
-		{
-			if (AtOnce(mode)) m_angularVelocityChange += torque * Scale(mode); else m_torque += torque * Scale(mode);
-		}
+		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { m_angularVelocityChange += Change(torque, mode); }
 		public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { AddTorque(transform.TransformDirection(torque), mode); }
 
 		internal void Integrate(float dt)
 		{
-			Vector3 force = m_force, torque = m_torque, dv = m_velocityChange, dw = m_angularVelocityChange;
-			m_force = m_torque = m_velocityChange = m_angularVelocityChange = Vector3.zero;
+			Vector3 dv = m_velocityChange, dw = m_angularVelocityChange;
+			m_velocityChange = m_angularVelocityChange = Vector3.zero;
 			if (isKinematic) return;
-			velocity += dv + (force + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
+			velocity += dv + (useGravity ? Physics.gravity : Vector3.zero) * dt;
 			velocity *= Mathf.Clamp01(1f - drag * dt);
-			angularVelocity += dw + torque * dt;
+			angularVelocity += dw;
 			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
 			if (angularVelocity.magnitude > maxAngularVelocity)
 				angularVelocity = angularVelocity.normalized * maxAngularVelocity;
